@@ -1,0 +1,34 @@
+using Syvetia.Office.Common.Data;
+using System.Configuration;
+using System.Reflection;
+
+namespace Syvetia.MSWord.Data.Implementation
+{
+    public class ApplicationSettings : IApplicationSettings
+    {
+        public string ApiBaseUri { get => ConfigurationManager.AppSettings["apiUrl"]; }
+
+        public string ApiClientId { get => "api"; }
+
+        public string ApiClientSecret { get => "<API_CLIENT_SECRET>"; }
+
+        public string ApplicationVersion
+        {
+            get
+            {
+                Assembly entryAssembly = Assembly.GetEntryAssembly();
+                // GetEntryAssembly can return null when the host is unmanaged, which makes this
+                // throw.
+                return entryAssembly.GetName().Version.ToString();
+            }
+        }
+
+        /// <summary>
+        /// Only the exact lowercase string "true" enables this; "True", "1" or a missing key mean
+        /// false.
+        /// </summary>
+        public bool EnableProxy { get => ConfigurationManager.AppSettings["enableProxy"] == "true"; }
+
+        public bool EnableDetailedLogging { get => ConfigurationManager.AppSettings["enableDetailedLogging"] == "true"; }
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using Syvetia.MSWord.Data;
+using Syvetia.MSWord.Models;
+
+namespace Syvetia.MSWord.Widgets
+{
+    /// <summary>
+    /// Resolves a widget's dates from its own settings or the report's; either date may be null.
+    /// </summary>
+    public interface IWidgetDateHelper
+    {
+        (DateTime? startDate, DateTime? endDate) GetWidgetDates(IWidgetData widgetData, DocumentData reportData);
+    }
+}

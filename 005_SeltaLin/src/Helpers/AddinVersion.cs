@@ -1,0 +1,9 @@
+namespace SeltaLin.Helpers
+{
+  /// <summary>
+  /// Has no members.
+  /// </summary>
+  internal class AddinVersion
+  {
+  }
+}

@@ -1,0 +1,11 @@
+namespace Syvetia.Office.Common.Exceptions.Enums
+{
+    /// <summary>
+    /// No explicit values, so reordering the members changes their integers.
+    /// </summary>
+    public enum UiExceptionType
+    {
+        ComOperation,
+        WidgetDataNotFound
+    }
+}

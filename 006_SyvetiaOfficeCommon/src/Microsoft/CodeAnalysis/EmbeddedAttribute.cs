@@ -1,0 +1,6 @@
+namespace Microsoft.CodeAnalysis;
+
+/// <summary>
+/// Marker attribute for types embedded in this assembly.
+/// </summary>
+internal sealed class EmbeddedAttribute : System.Attribute;

@@ -1,0 +1,12 @@
+namespace System.Runtime.CompilerServices
+{
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Method | AttributeTargets.Interface | AttributeTargets.Delegate,
+        AllowMultiple = false, Inherited = false)]
+    internal sealed partial class NullableContextAttribute : Attribute
+    {
+        /// <summary>
+        /// Stores the default nullable flag for the annotated scope.
+        /// </summary>
+        public NullableContextAttribute(byte b) => Flag = b;
+    }
+}
