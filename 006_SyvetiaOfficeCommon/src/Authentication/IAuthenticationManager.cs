@@ -3,16 +3,6 @@ using System.Threading.Tasks;
 
 namespace Syvetia.Office.Common.Authentication
 {
-    /// <summary>
-    /// No explicit values, so Disconnected is the default (0).
-    /// </summary>
-    public enum ConnectionStatus
-    {
-        Disconnected,
-        Connecting,
-        Connected
-    }
-
     public interface IAuthenticationManager
     {
         ConnectionStatus Status { get; }

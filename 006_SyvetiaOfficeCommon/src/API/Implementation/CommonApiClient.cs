@@ -8,7 +8,6 @@ using RestSharp;
 using Newtonsoft;
 using IdentityModel.Client;
 using Syvetia.Office.Common.Data;
-using Syvetia.Office.Common.Code;
 using Newtonsoft.Json;
 using Syvetia.Office.Common.API.Models.Licences;
 using StackifyLib;
@@ -41,9 +40,14 @@ namespace Syvetia.Office.Common.API.Implementation
         {
             if (ApplicationSettings.EnableDetailedLogging)
                 Logger.Queue("DEBUG", "Attempting login for user " + emailAddress + "...");
-            var client = new TokenClient(ApplicationSettings.ApiBaseUri + "/identity/connect/token", ApplicationSettings.ApiClientId, ApplicationSettings.ApiClientSecret);
+            var client = new TokenClient(new System.Net.Http.HttpClient(), new TokenClientOptions
+            {
+                Address = ApplicationSettings.ApiBaseUri + "/identity/connect/token",
+                ClientId = ApplicationSettings.ApiClientId,
+                ClientSecret = ApplicationSettings.ApiClientSecret
+            });
             // The token is requested with the "api" and "openid" scopes.
-            var token = await client.RequestResourceOwnerPasswordAsync(emailAddress, password, "api openid", null, cancellationToken);
+            var token = await client.RequestPasswordTokenAsync(emailAddress, password, "api openid", null, cancellationToken);
             if (token.IsError)
             {
                 if (ApplicationSettings.EnableDetailedLogging)

@@ -1,9 +1,0 @@
-namespace Syvetia.Office.Common.Exceptions.Enums;
-/// <summary>
-/// Categories of UI exception.
-/// </summary>
-public enum UiExceptionType
-{
-    ComOperation,
-    WidgetDataNotFound,
-}
