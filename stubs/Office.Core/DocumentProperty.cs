@@ -1,3 +1,5 @@
+// Stand-in for Office's Microsoft.Office.Core.DocumentProperty (one custom document property);
+// DocumentPropertyItem is an in-memory implementation.
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
@@ -5,16 +7,16 @@ using System.Runtime.InteropServices;
 namespace Microsoft.Office.Core
 {
     [Guid("2DF8D04E-5BFA-101B-BDE5-00AA0044DE52")]
-    [CompilerGenerated]
     [DefaultMember("Value")]
-    [TypeIdentifier]
-    [ComImport]
     public interface DocumentProperty
     {
+        string Name { get; }
+
         /// <summary>
-        /// Value is the default member at DispId 0. VARIANT values arrive boxed as object.
+        /// Value is the default member at DispId 0. VARIANT values arrive boxed; as with Office's
+        /// interop types, Value is dynamic.
         /// </summary>
-        object Value
+        dynamic Value
         {
             [DispId(0)]
             [LCIDConversion(0)]

@@ -1,5 +1,4 @@
-using System.Runtime.CompilerServices;
-using System.Runtime.InteropServices;
+// Stand-in for Office's Microsoft.Office.Core.MsoDocProperties (the type of a custom document property).
 
 namespace Microsoft.Office.Core
 {
@@ -7,8 +6,6 @@ namespace Microsoft.Office.Core
     /// The numbers must equal Office's own. Pass one as the Type argument to
     /// DocumentProperties.Add.
     /// </summary>
-    [TypeIdentifier("2df8d04c-5bfa-101b-bde5-00aa0044de52", "Microsoft.Office.Core.MsoDocProperties")]
-    [CompilerGenerated]
     public enum MsoDocProperties
     {
         msoPropertyTypeNumber = 1,

@@ -1,3 +1,5 @@
+// Stand-in for Office's Microsoft.Office.Core.DocumentProperties (the custom document properties of a
+// workbook, document or project); DocumentPropertiesCollection is an in-memory implementation.
 using System.Collections;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -6,14 +8,10 @@ using System.Runtime.InteropServices;
 namespace Microsoft.Office.Core
 {
     /// <summary>
-    /// Embedded interop type. The GUID and TypeIdentifier make it equivalent to Office's interface,
-    /// and only the members declared here can be called.
+    /// Office's interface, with only the members the add-ins call.
     /// </summary>
     [Guid("2DF8D04D-5BFA-101B-BDE5-00AA0044DE52")]
-    [CompilerGenerated]
     [DefaultMember("Item")]
-    [TypeIdentifier]
-    [ComImport]
     public interface DocumentProperties : IEnumerable
     {
         /// <summary>
