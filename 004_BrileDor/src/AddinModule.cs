@@ -51,7 +51,7 @@ namespace BrileDor
         [Dependency] public ISyvetiaApiClient SyvetiaApiClient { get; set; }
         [Dependency] public IUserDataManager UserDataManager { get; set; }
         [Dependency] public IDocumentDataManager DocumentDataManager { get; set; }
-        [Dependency] public IReportTemplateManager ReportTemplateManager { get; set; }
+        [OptionalDependency] public IReportTemplateManager ReportTemplateManager { get; set; }
         [Dependency] public IErrorReporter ErrorReporter { get; set; }
         [Dependency] public IAuthenticationManager AuthenticationManager { get; set; }
         [Dependency] public IExceptionManager ExceptionManager { get; set; }
@@ -864,7 +864,7 @@ namespace BrileDor
                 // The Document taken from the selection is a COM object obtained on every
                 // selection change, so it is released here even when an early return or exception
                 // occurred.
-                if (wordDoc != null)
+                if (wordDoc != null && Marshal.IsComObject(wordDoc))
                     Marshal.ReleaseComObject(wordDoc);
             }
         }

@@ -7,12 +7,10 @@ using AddinExpress.WD;
 using Syvetia.MSWord.Data;
 using Syvetia.MSWord.Models;
 using Syvetia.MSWord.Widgets;
-using Syvetia.MSWord.Widgets.WidgetViews;
 using Syvetia.Office.Common.DpiScaling;
 using Syvetia.Office.Common.Exceptions;
 using BrileDor.Controls;
 using BrileDor.Infrastructure;
-using BrileDor.Infrastructure.Helpers;
 
 namespace BrileDor
 {

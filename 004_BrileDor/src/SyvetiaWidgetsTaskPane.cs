@@ -1043,6 +1043,7 @@ namespace BrileDor
         /// </summary>
         private void SuppressFlickering(UserControl userControl)
         {
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT) return; // no user32 window styles elsewhere (Mono)
             var currentStyle = NativeWinApi.GetWindowLong(userControl.Handle, GWL_EXSTYLE);
             currentStyle |= WS_EX_COMPOSITED;
             NativeWinApi.SetWindowLong(userControl.Handle, GWL_EXSTYLE, currentStyle);

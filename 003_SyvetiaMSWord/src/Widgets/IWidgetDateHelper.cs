@@ -9,6 +9,6 @@ namespace Syvetia.MSWord.Widgets
     /// </summary>
     public interface IWidgetDateHelper
     {
-        (DateTime? startDate, DateTime? endDate) GetWidgetDates(IWidgetData widgetData, DocumentData reportData);
+        (DateTime? StartDate, DateTime? EndDate) GetWidgetDates(IWidgetData widgetData, DocumentData reportData);
     }
 }

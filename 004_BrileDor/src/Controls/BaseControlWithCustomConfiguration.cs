@@ -269,6 +269,9 @@ namespace BrileDor.Controls
                 case ActivityTrackerWidgetData atwd:
                     SetWidgetDataPropertyValue(atwd, cb.Name, selectedItem.Value);
                     break;
+                case GeneralWidgetData gwd:
+                    SetWidgetDataPropertyValue(gwd, cb.Name, selectedItem.Value);
+                    break;
             }
         }
 

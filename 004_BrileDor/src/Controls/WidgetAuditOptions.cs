@@ -8,7 +8,6 @@ using Syvetia.MSWord.API.Models.Audits;
 using Syvetia.MSWord.API.Widgets;
 using Syvetia.MSWord.Data;
 using Syvetia.MSWord.Extensions;
-using Syvetia.MSWord.Infrastructure;
 using Syvetia.MSWord.Models;
 using Syvetia.Office.Common.API;
 using Syvetia.Office.Common.Exceptions.Models;

@@ -9,7 +9,6 @@ using Syvetia.MSWord.Enums;
 using Syvetia.MSWord.Extensions;
 using Syvetia.MSWord.Models;
 using BrileDor.Infrastructure;
-using BrileDor.Interfaces;
 using BrileDor.Models;
 using BrileDor.Properties;
 using Syvetia.Office.Common.API;
@@ -69,6 +68,7 @@ namespace BrileDor.Controls
                 // Passing false keeps the stored custom selection. Only a click on Customise
                 // resets the list to index 0.
                 SelectCustomProject(false);
+                NotifyOthersOfProjectSelection();
             }
             else
             {

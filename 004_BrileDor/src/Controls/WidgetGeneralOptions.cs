@@ -49,7 +49,7 @@ namespace BrileDor.Controls
       // The data must be a GeneralWidgetData, or this cast throws.
       GeneralWidgetData widgetData = (GeneralWidgetData)currentWidgetData;
       this.UpdateDashboardSummaryOptions(widgetData);
-      this.SetupCustomConfigurationOptions<CostWidgetData>(this.customConfigurationPanel, widgetModel.CustomConfigurationOptions);
+      this.SetupCustomConfigurationOptions<GeneralWidgetData>(this.customConfigurationPanel, widgetModel.CustomConfigurationOptions);
       this.Visible = true;
     }
 

@@ -1,10 +1,8 @@
 using Syvetia.MSWord.API.Enums;
 using Syvetia.MSWord.API.Widgets;
 using Syvetia.MSWord.Models;
-using Syvetia.MSWord.Models.Enums;
 using Syvetia.Office.Common;
 using Syvetia.Office.Common.API;
-using BrileDor.Helpers;
 using BrileDor.Models;
 using System;
 using System.Collections.Generic;

@@ -8,10 +8,8 @@ using Syvetia.MSWord.API.Enums;
 using Syvetia.MSWord.API.Models;
 using Syvetia.MSWord.API.Models.Time;
 using Syvetia.MSWord.API.Widgets;
-using Syvetia.MSWord.API.Widgets.Interfaces;
 using Syvetia.MSWord.Extensions;
 using Syvetia.MSWord.Models;
-using Syvetia.MSWord.UI.Helpers;
 using Syvetia.Office.Common.API;
 using Syvetia.Office.Common.Exceptions.Models;
 using Syvetia.Office.Common.Extensions;
@@ -190,7 +188,7 @@ namespace BrileDor.Controls
 
                 // Selecting an item raises SelectedIndexChanged, whose handler writes the choice
                 // back into the widget data.
-                if (widgetData.MilestoneStatus == (int)enumVal)
+                if ((widgetData.CriticalTasksOnly == true ? TaskStatus.Critical : TaskStatus.All) == enumVal)
                     widgetConfigurationTimeTaskStatusComboBox.SelectedItem = optionItem;
             }
 

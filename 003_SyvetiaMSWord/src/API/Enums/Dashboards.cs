@@ -12,7 +12,8 @@ namespace Syvetia.MSWord.API.Enums
         DataInsights = 1,
         WebReports = 2,
         WordReports = 4,
-        All = DataInsights | WebReports | WordReports
+        All = DataInsights | WebReports | WordReports,
+        NewReport = WordReports
     }
 
     /// <summary>
@@ -41,7 +42,12 @@ namespace Syvetia.MSWord.API.Enums
         TimeKeyDates = 93,
         TimeKeyMilestones = 95,
         CompaniesWithPeopleNotInducted = 100,
-        ProjectsWithPeopleNotInducted = 101
+        ProjectsWithPeopleNotInducted = 101,
+        HSE_Event_Summary_List = EventSummaryList,
+        HSE_Event_Activity_Summary = 120,
+        HSE_Event_Activity_Summary_Chart = 121,
+        StandardCompanyAccreditationTemplateReport = 108,
+        StandardCompanyAccreditationLicenceTemplateReport = 109
     }
 
     /// <summary>

@@ -19,6 +19,10 @@ namespace Syvetia.MSWord.API.Enums
         /// <summary>
         /// Alias of Program with the same value 3, so it never round-trips by name.
         /// </summary>
-        Time = Program
+        Time = Program,
+
+        Audit = Audits,
+        Incident = Incidents,
+        Defect = Defects
     }
 }

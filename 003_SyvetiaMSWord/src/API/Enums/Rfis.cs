@@ -25,6 +25,7 @@ namespace Syvetia.MSWord.API.Enums
         All = 0,
         [Description("On Time")]
         OnTime = 1,
-        Overdue = 2
+        Overdue = 2,
+        Pending = 3
     }
 }

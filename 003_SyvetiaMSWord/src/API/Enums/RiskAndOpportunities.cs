@@ -7,7 +7,9 @@ namespace Syvetia.MSWord.API.Enums
     {
         All = 0,
         Active = 1,
-        ClosedOut = 2
+        ClosedOut = 2,
+        Null = All,
+        Open = Active
     }
     
     public enum RiskOrOpportunityType

@@ -25,5 +25,10 @@ namespace Syvetia.MSWord.API.Enums
         [Description("R&O")]
         RiskAndOpportunity = 10,
         General       = 13,
+        Carbon        = 11,
+        QualityAssurance = 12,
+
+        Rfi           = Relationships,
+        Financial     = Cost,
     }
 }

@@ -1,7 +1,6 @@
 using Syvetia.MSWord.API;
 using Syvetia.MSWord.API.Widgets;
 using Syvetia.MSWord.Widgets.Models;
-using Syvetia.MSWord.Widgets.ViewModels;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Drawing;
 using DocumentFormat.OpenXml.Drawing.Pictures;
@@ -304,9 +303,9 @@ namespace Syvetia.MSWord.ContentBuilders.Implementation
             //and also ensures a table is not the last item, meaning nothing can be added after it.
             document.MainDocumentPart.Document.Body.AppendChild(new Paragraph());
 
-            // Closing flushes every part into the memory stream; the package must be complete
+            // Disposing flushes every part into the memory stream; the package must be complete
             // before it is read back as flat OPC.
-            document.Close();
+            document.Dispose();
 
             var xml = OpcToFlatOpc(mem);
             return xml.ToString();

@@ -112,17 +112,17 @@ namespace Syvetia.MSWord.Data.Implementation
             }
             catch (Exception e)
             {
-                ErrorReporter?.ReportExceptionInBackground(e, message: "Unable to mark document as Syvetia Report");
+                ErrorReporter?.ReportExceptionInBackground(e, contextMessage: "Unable to mark document as Syvetia Report");
             }
             finally
             {
                 // Every COM object obtained here is released even on failure, which keeps Word
                 // from holding references after the call.
-                if (docProperties != null)
+                if (docProperties != null && Marshal.IsComObject(docProperties))
                 {
                     Marshal.ReleaseComObject(docProperties);
                 }
-                if (prop != null)
+                if (prop != null && Marshal.IsComObject(prop))
                 {
                     Marshal.ReleaseComObject(prop);
                 }
@@ -162,16 +162,16 @@ namespace Syvetia.MSWord.Data.Implementation
             }
             catch (Exception e)
             {
-                ErrorReporter?.ReportExceptionInBackground(e, message: "Unable to mark document as Syvetia Report");
+                ErrorReporter?.ReportExceptionInBackground(e, contextMessage: "Unable to mark document as Syvetia Report");
                 return false;
             }
             finally
             {
-                if (docProperties != null)
+                if (docProperties != null && Marshal.IsComObject(docProperties))
                 {
                     Marshal.ReleaseComObject(docProperties);
                 }
-                if (prop != null)
+                if (prop != null && Marshal.IsComObject(prop))
                 {
                     Marshal.ReleaseComObject(prop);
                 }
@@ -387,15 +387,15 @@ namespace Syvetia.MSWord.Data.Implementation
             }
             finally
             {
-                if (customPart != null)
+                if (customPart != null && Marshal.IsComObject(customPart))
                 {
                     Marshal.ReleaseComObject(customPart);
                 }
-                if (properties != null)
+                if (properties != null && Marshal.IsComObject(properties))
                 {
                     Marshal.ReleaseComObject(properties);
                 }
-                if (prop != null)
+                if (prop != null && Marshal.IsComObject(prop))
                 {
                     Marshal.ReleaseComObject(prop);
                 }
@@ -445,15 +445,15 @@ namespace Syvetia.MSWord.Data.Implementation
             }
             finally
             {
-                if (customPart != null)
+                if (customPart != null && Marshal.IsComObject(customPart))
                 {
                     Marshal.ReleaseComObject(customPart);
                 }
-                if (properties != null)
+                if (properties != null && Marshal.IsComObject(properties))
                 {
                     Marshal.ReleaseComObject(properties);
                 }
-                if (prop != null)
+                if (prop != null && Marshal.IsComObject(prop))
                 {
                     Marshal.ReleaseComObject(prop);
                 }
@@ -514,15 +514,15 @@ namespace Syvetia.MSWord.Data.Implementation
             }
             finally
             {
-                if (customPart != null)
+                if (customPart != null && Marshal.IsComObject(customPart))
                 {
                     Marshal.ReleaseComObject(customPart);
                 }
-                if (properties != null)
+                if (properties != null && Marshal.IsComObject(properties))
                 {
                     Marshal.ReleaseComObject(properties);
                 }
-                if (prop != null)
+                if (prop != null && Marshal.IsComObject(prop))
                 {
                     Marshal.ReleaseComObject(prop);
                 }

@@ -1,5 +1,6 @@
 using Syvetia.MSWord.Data;
 using Syvetia.MSWord.Enums;
+using Syvetia.MSWord.Models;
 using Syvetia.MSWord.Utilities;
 using System;
 

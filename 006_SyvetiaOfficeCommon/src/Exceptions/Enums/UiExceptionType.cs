@@ -6,6 +6,7 @@ namespace Syvetia.Office.Common.Exceptions.Enums
     public enum UiExceptionType
     {
         ComOperation,
-        WidgetDataNotFound
+        WidgetDataNotFound,
+        Information
     }
 }

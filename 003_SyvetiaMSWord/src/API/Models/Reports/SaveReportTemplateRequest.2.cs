@@ -8,7 +8,7 @@ namespace Syvetia.MSWord.API.Models.Reports
     /// Serialised as a whole, then gzipped by SaveTemplate. The constructor sets both collections
     /// so an empty template never sends nulls.
     /// </summary>
-    public class SaveReportTemplateRequest
+    public partial class SaveReportTemplateRequest
     {
         public SaveReportTemplateRequest()
         {

@@ -1,6 +1,6 @@
 namespace Syvetia.MSWord.API.Models.Reports
 {
-	public class SaveReportTemplateRequest
+	public partial class SaveReportTemplateRequest
 	{
 		public string Name { get; set; }
 

@@ -1,0 +1,11 @@
+namespace Syvetia.MSWord.Enums
+{
+    /// <summary>
+    /// Page orientation of a saved report template.
+    /// </summary>
+    public enum PageOrientation
+    {
+        Portrait = 0,
+        Landscape = 1
+    }
+}
