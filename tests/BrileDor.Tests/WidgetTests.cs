@@ -49,7 +49,7 @@ namespace BrileDor.Tests
 
                 // selecting the table opens its options; refreshing with Opportunity keeps them in the report
                 addin.Select(addin.Document.Tables[1].Range.Start);
-                Assert.True(addin.ConfigurationPanel.IsEditingExistingWidget);
+                addin.WaitFor(() => addin.ConfigurationPanel.IsEditingExistingWidget);
                 WordAddin.Choose(TypeComboBox(addin.ConfigurationPanel), "Opportunity");
                 addin.ClickInsertOrRefresh();
                 Assert.Equal(new[] { "Title", "Tenant fit-out variation", "Early handover bonus", "Value engineering of deck", "School holiday works window" },
@@ -103,7 +103,7 @@ namespace BrileDor.Tests
 
                 addin.Connect();
                 addin.Select(addin.Document.Tables[1].Range.Start);
-                Assert.True(addin.ConfigurationPanel.IsEditingExistingWidget);
+                addin.WaitFor(() => addin.ConfigurationPanel.IsEditingExistingWidget);
                 Assert.Equal("Risk", TypeComboBox(addin.ConfigurationPanel).Text);
             }
         }

@@ -237,13 +237,13 @@ namespace BrileDor.Controls
                 var currentWidgetData = (AuditWidgetData)CurrentWidgetData;
 
                 // The stored id is chosen by project count. With exactly one project it is
-                // TemplateId. With no selection or more than one it is LicenceTemplateId. With an
-                // empty list it is neither, so "All audits" is selected.
+                // TemplateId. With no selection, an empty list (all projects) or more than one it is
+                // LicenceTemplateId, as the change handler stores it.
                 if (_selectedProjectIds?.Count == 1 && currentWidgetData.TemplateId != null)
                 {
                     templateId = currentWidgetData.TemplateId;
                 }
-                else if (_selectedProjectIds == null || _selectedProjectIds.Count > 1)
+                else if (_selectedProjectIds?.Count != 1)
                 {
                     if (currentWidgetData.LicenceTemplateId != null)
                     {
