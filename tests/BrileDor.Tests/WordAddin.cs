@@ -12,6 +12,7 @@ using Microsoft.Office.Interop.Word;
 using Syvetia.MSWord.Data;
 using Syvetia.Office.Common.Authentication;
 using Syvetia.Office.Common.Data;
+using Unity;
 using Xunit;
 using Application = System.Windows.Forms.Application;
 
@@ -114,9 +115,13 @@ namespace BrileDor.Tests
         {
             ClearUserData();
             _signIn = (email, password);
+            var widgetsLoaded = false;
+            UnityConfiguration.Container.Resolve<ISyvetiaDataManager>().RegisterForWidgetConfigurationOptionsDataChange(options => widgetsLoaded = true);
             Get<ADXRibbonButton>("ConnectToSyvetiaButton").PerformClick();
             WaitFor(() => _signIn == null && Application.OpenForms.OfType<SyvetiaLoginForm>().Count() == 0);
             WaitFor(() => Get<ADXRibbonLabel>("connectionStatus").Caption != "Connecting");
+            // Once connected, the add-in loads the widget catalogue, the projects and the company.
+            WaitFor(() => widgetsLoaded || Get<ADXRibbonLabel>("connectionStatus").Caption != "Connected");
             Pump(300);
         }
 
@@ -167,9 +172,13 @@ namespace BrileDor.Tests
             WaitFor(() => Data.Widgets.Count > count || Messages.Any());
         }
 
-        /// <summary>Clicks the configuration panel's Insert (or Refresh) button and waits until the panel is enabled again.</summary>
+        /// <summary>
+        /// Once the configuration panel shows a widget, clicks its Insert (or Refresh) button and waits until the panel is
+        /// enabled again.
+        /// </summary>
         public void ClickInsertOrRefresh()
         {
+            WaitFor(() => FieldOf<object>(ConfigurationPanel, "_currentWidgetModel") != null);
             FieldOf<Button>(ConfigurationPanel, "insertWidgetButton").PerformClick();
             Pump(100);
             WaitFor(() => ConfigurationPanel.Enabled);
