@@ -5,7 +5,6 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using AddinExpress.Extensions;
 using AddinExpress.MSO;
 using AddinExpress.XL;
 using Syvetia.MSExcel;
@@ -13,9 +12,7 @@ using Syvetia.Office.Common.Authentication;
 using Syvetia.Office.Common.Data;
 using Syvetia.MSExcel.API;
 using Syvetia.MSExcel.Data;
-using Syvetia.MSExcel.Infrastructure;
 using AutoMapper;
-using Unity.Attributes;
 using Unity;
 using Syvetia.Office.Common.API;
 using System.Collections;
@@ -356,6 +353,9 @@ namespace MivoRo
                     // automatically.
                     ShowSyncOptionsRibbonGroup();
                     ShowAdminRibbonGroup();
+                    // Sets the column-count baseline of the sheet active at connect, which no sheet
+                    // event has set while disconnected.
+                    ActiveWorksheetChangeHandler();
                     break;
             }
         }
@@ -489,7 +489,7 @@ namespace MivoRo
             }
             finally
             {
-                if (null != selectedRange)
+                if (null != selectedRange && Marshal.IsComObject(selectedRange))
                 {
                     // Releases the interop reference obtained here so Excel does not keep the
                     // object alive.
@@ -514,7 +514,7 @@ namespace MivoRo
             }
             finally
             {
-                if (null != selectedRange)
+                if (null != selectedRange && Marshal.IsComObject(selectedRange))
                 {
                     Marshal.ReleaseComObject(selectedRange);
                 }
@@ -562,7 +562,7 @@ namespace MivoRo
             }
             finally
             {
-                if (null != ws)
+                if (null != ws && Marshal.IsComObject(ws))
                 {
                     Marshal.ReleaseComObject(ws);
                 }
@@ -629,7 +629,7 @@ namespace MivoRo
             }
             finally
             {
-                if (null != ws)
+                if (null != ws && Marshal.IsComObject(ws))
                 {
                     Marshal.ReleaseComObject(ws);
                 }
@@ -674,7 +674,7 @@ namespace MivoRo
             }
             finally
             {
-                if (null != ws)
+                if (null != ws && Marshal.IsComObject(ws))
                 {
                     Marshal.ReleaseComObject(ws);
                 }
@@ -721,7 +721,7 @@ namespace MivoRo
             }
             finally
             {
-                if (null != ws)
+                if (null != ws && Marshal.IsComObject(ws))
                 {
                     Marshal.ReleaseComObject(ws);
                 }
@@ -742,7 +742,7 @@ namespace MivoRo
 
         private void InformUserThatConfigMayNeedToBeUpdate()
         {
-            // Each warning creates a new tray icon.
+            // Each warning creates a tray icon, removed when its balloon closes.
             var notifyIcon = new NotifyIcon
             {
                 Visible = true,
@@ -751,6 +751,8 @@ namespace MivoRo
                 BalloonTipIcon = ToolTipIcon.Warning,
                 Icon = System.Drawing.SystemIcons.Application
             };
+
+            notifyIcon.BalloonTipClosed += (sender, e) => notifyIcon.Dispose();
 
             // The timeout is in milliseconds (5 seconds).
             notifyIcon.ShowBalloonTip(5000);

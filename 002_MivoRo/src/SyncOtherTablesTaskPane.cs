@@ -104,7 +104,7 @@ namespace MivoRo {
                 this.UpdateCurrentSelection(selectedRange);
             }
             finally {
-                if (selectedRange != null) {
+                if (selectedRange != null && System.Runtime.InteropServices.Marshal.IsComObject(selectedRange)) {
                     // The COM Range is released here because it is only read to build a label;
                     // holding it could keep Excel references alive.
                     System.Runtime.InteropServices.Marshal.ReleaseComObject(selectedRange);
@@ -374,9 +374,8 @@ namespace MivoRo {
                     }
                 });
 
-                // The row count passed is numRows - 1, yet the loop below writes every data row
-                // into CellMatrix[0], so with more than one data row, later rows overwrite earlier
-                // ones at the same index.
+                // The request holds one matrix row per data row (numRows - 1); data row r goes into
+                // CellMatrix[r - 2].
                 UpdateConsultantInspectionsSiteReportsRequest request = new UpdateConsultantInspectionsSiteReportsRequest(projectId, asAtDate, numRows - 1, numColHeaders);
 
                 // Read headers and values from the selected cells
@@ -397,7 +396,7 @@ namespace MivoRo {
                                 request.ColumnHeaders[col - colIndexOffset] = header;
                             }
                             else {
-                                request.CellMatrix[0][col - colIndexOffset] = Convert.ToInt32(value);
+                                request.CellMatrix[row - 2][col - colIndexOffset] = Convert.ToInt32(value);
                             }
                         }
                     }

@@ -9,7 +9,7 @@ using Syvetia.Office.Common.API;
 using Syvetia.Office.Common.API.Implementation;
 using Syvetia.Office.Common.API.Models;
 using RestSharp;
-using Unity.Attributes;
+using Unity;
 
 namespace Syvetia.MSExcel.API.Implementation
 {
@@ -25,29 +25,29 @@ namespace Syvetia.MSExcel.API.Implementation
         public async Task UpdateConsultantInspectionsActions(UpdateConsultantInspectionsActionsRequest request)
         {
             var client = this.PrepareClient();
-            var req = this.PrepareRequest($"consultant-inspections/actions", method: Method.POST)
+            var req = this.PrepareRequest($"consultant-inspections/actions", method: Method.Post)
                 .AddJsonBody(request);
 
-            var response = await client.ExecuteTaskAsync(req);
+            var response = await client.ExecuteAsync(req);
             this.CheckForFailedResponse(response);
         }
 
         public async Task UpdateConsultantInspectionsSiteReports(UpdateConsultantInspectionsSiteReportsRequest request)
         {
             var client = this.PrepareClient();
-            var req = this.PrepareRequest($"consultant-inspections/site-reports", method: Method.POST)
+            var req = this.PrepareRequest($"consultant-inspections/site-reports", method: Method.Post)
                 .AddJsonBody(request);
 
-            var response = await client.ExecuteTaskAsync(req);
+            var response = await client.ExecuteAsync(req);
             this.CheckForFailedResponse(response);
         }
 
-        protected override IRestRequest PrepareRequest(string relativeUrl, string accessToken = null, Method method = Method.GET)
+        protected override RestRequest PrepareRequest(string relativeUrl, string accessToken = null, Method method = Method.Get)
         {
             var parents = base.PrepareRequest(relativeUrl, accessToken, method);
             // Overrides whatever Accept header the base request set, so the service picks its
             // response format from the add-in's Version.
-            parents.AddOrUpdateParameter(new Parameter { Name = "Accept", Value = $"application/vnd.syvetia.excelplugin.v{Version}+json", Type = ParameterType.HttpHeader });
+            parents.AddOrUpdateHeader("Accept", $"application/vnd.syvetia.excelplugin.v{Version}+json");
             return parents;
         }
 
@@ -60,7 +60,7 @@ namespace Syvetia.MSExcel.API.Implementation
         /// Reports the failure and then rethrows the original exception with its stack intact, so
         /// callers still see the base class's error.
         /// </summary>
-        protected override void CheckForFailedResponse<T>(IRestResponse<ApiResponse<T>> response)
+        protected override void CheckForFailedResponse<T>(RestResponse<ApiResponse<T>> response)
         {
             try
             {
@@ -73,7 +73,7 @@ namespace Syvetia.MSExcel.API.Implementation
             }
         }
 
-        private void CheckForFailedResponse(IRestResponse response)
+        private void CheckForFailedResponse(RestResponse response)
         {
             try
             {
@@ -106,13 +106,13 @@ namespace Syvetia.MSExcel.API.Implementation
         {
             var client = this.PrepareClient();
             var url = $"projects/{projectId}/risksopportunities/sync";
-            var req = this.PrepareRequest(url, method: Method.PATCH).AddJsonBody(request);
+            var req = this.PrepareRequest(url, method: Method.Patch).AddJsonBody(request);
 
-            var response = await client.ExecuteTaskAsync<ApiResponse<SyncRiskOrOpportunitiesResponse>>(req).ConfigureAwait(false);
+            var response = await client.ExecuteAsync<ApiResponse<SyncRiskOrOpportunitiesResponse>>(req).ConfigureAwait(false);
 
             // The cast selects the private non-generic check, which looks only at IsSuccessful
             // rather than the generic override.
-            this.CheckForFailedResponse((IRestResponse)response);
+            this.CheckForFailedResponse((RestResponse)response);
 
             // Assumes a successful response always deserialised into an envelope; a null Data here
             // throws NullReferenceException.
@@ -126,9 +126,9 @@ namespace Syvetia.MSExcel.API.Implementation
 
             // The configuration arrives as a JSON string wrapped inside the envelope and is
             // deserialised a second time below.
-            var response = await client.ExecuteTaskAsync<ApiResponse<String>>(req).ConfigureAwait(false);
+            var response = await client.ExecuteAsync<ApiResponse<String>>(req).ConfigureAwait(false);
 
-            this.CheckForFailedResponse((IRestResponse)response);
+            this.CheckForFailedResponse((RestResponse)response);
 
             var result = new List<ExcelWorksheetConfiguration>();
             // An empty or whitespace payload yields an empty list rather than null.

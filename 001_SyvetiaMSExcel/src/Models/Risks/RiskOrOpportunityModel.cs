@@ -2,7 +2,6 @@ namespace Syvetia.MSExcel.Models.Risks
 {
     using System;
 
-    using Syvetia.MSExcel.Allocations;
     using Syvetia.MSExcel.Enums;
     using Syvetia.Office.Common.API.Models;
     using Syvetia.Office.Common.API.Models.Contacts;

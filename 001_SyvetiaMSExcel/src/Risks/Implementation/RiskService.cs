@@ -18,9 +18,7 @@ namespace Syvetia.MSExcel.Risks.Implementation
 
     using Microsoft.Office.Interop.Excel;
 
-    using Unity.Attributes;
-
-    using DataType = Microsoft.Office.Interop.Excel.DataType;
+    using Unity;
 
     /// <summary>
     /// Reads risk and opportunity records from worksheet rows using a worksheet configuration, and
@@ -572,10 +570,9 @@ namespace Syvetia.MSExcel.Risks.Implementation
                 // Check that the text isn't a descriptor. Check that the integer is a valid value i.e. no value outside of the range expected
                 if (int.TryParse(regexResult.Groups[1].Value, out int intValue))
                 {
-                    // Cast<byte> unboxes each value, so T must have byte as its underlying type or
-                    // this throws. Any number from 0 to the largest defined value passes, even one
-                    // with no named member.
-                    var maximumEnumValue = Enum.GetValues(enumType).Cast<byte>().Max();
+                    // Converted through Convert.ToInt32, so byte- and int-backed enums alike work. Any
+                    // number from 0 to the largest defined value passes, even one with no named member.
+                    var maximumEnumValue = Enum.GetValues(enumType).Cast<object>().Max(Convert.ToInt32);
                     if (intValue < 0 || intValue > maximumEnumValue)
                     {
                         return defaultValue;
