@@ -48,7 +48,9 @@ namespace WordHost
             Controls.Add(view);
             Controls.Add(picture);
             Controls.Add(panes);
-            Controls.Add(new ToolStrip(new ToolStripButton("Save", null, (sender, e) => Save())) { Dock = DockStyle.Bottom });
+            var toolStrip = new ToolStrip { Dock = DockStyle.Bottom, GripStyle = ToolStripGripStyle.Hidden };
+            toolStrip.Items.Add(new ToolStripButton("Save", null, (sender, e) => Save()));
+            Controls.Add(toolStrip);
             Controls.Add(ribbon);
             document = word.Documents.Open(path);
             Text = "Word host - " + document.FullName;
