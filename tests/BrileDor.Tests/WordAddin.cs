@@ -53,6 +53,9 @@ namespace BrileDor.Tests
         public WordAddin(string documentFile)
         {
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            // No user's mouse rests on the panes: the display's pointer starts at the screen centre, where every 15th new
+            // window cascades, so hover events would depend on how many windows earlier tests opened.
+            Cursor.Position = new System.Drawing.Point(Screen.PrimaryScreen.Bounds.Right - 1, Screen.PrimaryScreen.Bounds.Bottom - 1);
             _dialogAnswerer.Tick += (sender, e) => AnswerDialogs();
             _dialogAnswerer.Start();
 
