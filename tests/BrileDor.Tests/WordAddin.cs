@@ -122,9 +122,8 @@ namespace BrileDor.Tests
             UnityConfiguration.Container.Resolve<ISyvetiaDataManager>().RegisterForWidgetConfigurationOptionsDataChange(options => widgetsLoaded = true);
             Get<ADXRibbonButton>("ConnectToSyvetiaButton").PerformClick();
             WaitFor(() => _signIn == null && Application.OpenForms.OfType<SyvetiaLoginForm>().Count() == 0);
-            WaitFor(() => Get<ADXRibbonLabel>("connectionStatus").Caption != "Connecting");
             // Once connected, the add-in loads the widget catalogue, the projects and the company.
-            WaitFor(() => widgetsLoaded || Get<ADXRibbonLabel>("connectionStatus").Caption != "Connected");
+            WaitFor(() => widgetsLoaded && Get<ADXRibbonLabel>("connectionStatus").Caption == "Connected");
             Pump(300);
         }
 
