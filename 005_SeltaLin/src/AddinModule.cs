@@ -99,9 +99,9 @@ namespace SeltaLin
 
         private void AddinModule_AddinInitialize(object sender, EventArgs e)
         {
-            // Assignment replaces the protocol set rather than adding to it, so only TLS 1.3 is
+            // Assignment replaces the protocol set rather than adding to it, so only TLS 1.2 is
             // offered.
-            System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls13;
+            System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
             UnityContainer = UnityConfiguration.ConfigureContainer(MSProjectApp);
             // BuildUp fills every [Dependency] property. None of them may be used before this
             // line, which is why it follows the container setup.
@@ -381,7 +381,7 @@ namespace SeltaLin
 
                 // Both requests run at the same time, and an exception from either one reaches the
                 // catch.
-                await Task.WhenAll(SyvetiaDataManager.GetAvailableProjects(refreshData: false), SyvetiaDataManager.GetLicenceCompany(licenceId == 0 ? (int?)null : licenceId));
+                await Task.WhenAll(SyvetiaDataManager.GetAvailableProjects(false), SyvetiaDataManager.GetLicenceCompany(licenceId == 0 ? (int?)null : licenceId));
             }
             catch (Exception ex)
             {
@@ -519,7 +519,7 @@ namespace SeltaLin
             finally
             {
                 if (project != null)
-                    Marshal.ReleaseComObject(project);
+                    if (Marshal.IsComObject(project)) Marshal.ReleaseComObject(project);
             }
         }
 
@@ -702,7 +702,7 @@ namespace SeltaLin
             finally
             {
                 if (project != null)
-                    Marshal.ReleaseComObject(project);
+                    if (Marshal.IsComObject(project)) Marshal.ReleaseComObject(project);
             }
         }
 
@@ -882,7 +882,7 @@ namespace SeltaLin
             {
                 currentProject.Application.CustomFieldRename(_delayCustomFieldId, "Syvetia Delay Type");
                 currentProject.Application.CustomFieldPropertiesEx(_delayCustomFieldId,
-                    PjCustomFieldAttribute.pjFieldAttributeValueList);
+                    PjCustomFieldAttribute.pjFieldAttributeValueList, PjSummaryCalc.pjCalcNone, false, false, false);
             }
 
             if (_supportingData != null)
@@ -906,7 +906,7 @@ namespace SeltaLin
             if (!fieldAlreadyExists)
             {
                 currentProject.Application.CustomFieldRename(_planTypeCustomFieldId, "Syvetia Plan Type");
-                currentProject.Application.CustomFieldPropertiesEx(_planTypeCustomFieldId, PjCustomFieldAttribute.pjFieldAttributeValueList);
+                currentProject.Application.CustomFieldPropertiesEx(_planTypeCustomFieldId, PjCustomFieldAttribute.pjFieldAttributeValueList, PjSummaryCalc.pjCalcNone, false, false, false);
             }
 
             if (_supportingData != null)
@@ -930,7 +930,7 @@ namespace SeltaLin
             if (!fieldAlreadyExists)
             {
                 currentProject.Application.CustomFieldRename(_statusTrackerTypeCustomFieldId, "Syvetia Status Tracker");
-                currentProject.Application.CustomFieldPropertiesEx(_statusTrackerTypeCustomFieldId, PjCustomFieldAttribute.pjFieldAttributeValueList);
+                currentProject.Application.CustomFieldPropertiesEx(_statusTrackerTypeCustomFieldId, PjCustomFieldAttribute.pjFieldAttributeValueList, PjSummaryCalc.pjCalcNone, false, false, false);
             }
 
             if (_supportingData != null)
@@ -949,7 +949,7 @@ namespace SeltaLin
                 // catch below is how the loop normally stops.
                 for (short valueIndex = 1; valueIndex < 30;)
                 {
-                    var itemValue = currentProject.Application.CustomFieldValueListGetItem(_statusTrackerTypeCustomFieldId, 0, valueIndex);
+                    var itemValue = currentProject.Application.CustomFieldValueListGetItem(_statusTrackerTypeCustomFieldId, PjValueListItem.pjValueListValue, valueIndex);
                     if (supportingData.StatusTrackerTypes.All(x => string.Compare(x.Name, itemValue, StringComparison.OrdinalIgnoreCase) != 0))
                         currentProject.Application.CustomFieldValueListDelete(_statusTrackerTypeCustomFieldId, valueIndex);
                     else
@@ -993,7 +993,7 @@ namespace SeltaLin
                 // index 3 throws. That leaves existingNames = [A, B], so nothing is added.
                 for (short valueIndex = 1; valueIndex < 30;)
                 {
-                    var itemValue = currentProject.Application.CustomFieldValueListGetItem(_planTypeCustomFieldId, 0, valueIndex);
+                    var itemValue = currentProject.Application.CustomFieldValueListGetItem(_planTypeCustomFieldId, PjValueListItem.pjValueListValue, valueIndex);
                     if (supportingData.PlanTypes.All(x => string.Compare(x.Name, itemValue, StringComparison.OrdinalIgnoreCase) != 0))
                         currentProject.Application.CustomFieldValueListDelete(_planTypeCustomFieldId, valueIndex);
                     else
@@ -1026,7 +1026,7 @@ namespace SeltaLin
                 // and the throw past the last entry ends the loop through the empty catch.
                 for (short valueIndex = 1; valueIndex < 30;)
                 {
-                    var itemValue = currentProject.Application.CustomFieldValueListGetItem(_delayCustomFieldId, 0, valueIndex);
+                    var itemValue = currentProject.Application.CustomFieldValueListGetItem(_delayCustomFieldId, PjValueListItem.pjValueListValue, valueIndex);
                     if (supportingData.DelayTypes.All(x => string.Compare(x.Name, itemValue, StringComparison.OrdinalIgnoreCase) != 0))
                         currentProject.Application.CustomFieldValueListDelete(_delayCustomFieldId, valueIndex);
                     else
@@ -1124,7 +1124,7 @@ namespace SeltaLin
             {
                 if (project != null)
                 {
-                    if (_activeFilePath != null && project.Name != _activeFilePath)
+                    if (_activeFilePath != null && project.FullName != _activeFilePath)
                         SwitchActiveProject(project);
 
                     _activeFilePath = project.FullName;
@@ -1133,7 +1133,7 @@ namespace SeltaLin
             finally
             {
                 if (project != null)
-                    Marshal.ReleaseComObject(project);
+                    if (Marshal.IsComObject(project)) Marshal.ReleaseComObject(project);
             }
         }
 
@@ -1255,7 +1255,7 @@ namespace SeltaLin
                 finally
                 {
                     if (project != null)
-                        Marshal.ReleaseComObject(project);
+                        if (Marshal.IsComObject(project)) Marshal.ReleaseComObject(project);
                 }
             }
             catch (Exception ex) {
@@ -1283,7 +1283,8 @@ namespace SeltaLin
                     if (doc?.ProjectId == null)
                         return;
 
-                    await this.AuthenticationManager.CheckConnectionStatus();
+                    if (await this.AuthenticationManager.CheckConnectionStatus())
+                        await SetupSyvetiaColumns(doc.ProjectId);
                 }
             }
             catch (Exception ex)
@@ -1403,7 +1404,7 @@ namespace SeltaLin
             this.adxProjectRibbonTab.Controls.Add(this.advancedRibbonGroup);
             this.adxProjectRibbonTab.Controls.Add(this.adxRibbonGroup3);
             this.adxProjectRibbonTab.Id = "adxRibbonTab_423ee3760f2f428d927ceb5fa11126d7";
-            this.adxProjectRibbonTab.Ribbons = AddinExpress.MSO.ADXRibbons.adxRibbonProject;
+            this.adxProjectRibbonTab.Ribbons = AddinExpress.MSO.ADXRibbons.msrProjectProject;
             // 
             // adxRibbonGroup2
             // 
@@ -1416,7 +1417,7 @@ namespace SeltaLin
             this.adxRibbonGroup2.Controls.Add(this.apiLabel);
             this.adxRibbonGroup2.Id = "adxRibbonGroup_954b64b164c54e7891309a74ba224488";
             this.adxRibbonGroup2.ImageTransparentColor = System.Drawing.Color.Transparent;
-            this.adxRibbonGroup2.Ribbons = AddinExpress.MSO.ADXRibbons.adxRibbonProject;
+            this.adxRibbonGroup2.Ribbons = AddinExpress.MSO.ADXRibbons.msrProjectProject;
             // 
             // ConnectToSyvetiaButton
             // 
@@ -1424,8 +1425,8 @@ namespace SeltaLin
             this.ConnectToSyvetiaButton.Glyph = global::SeltaLin.Properties.Resources.syvetia_logo_icon_grey_on_transparent;
             this.ConnectToSyvetiaButton.Id = "adxRibbonButton_7f348d4f5f9b4bef94d42493990c0bb1";
             this.ConnectToSyvetiaButton.ImageTransparentColor = System.Drawing.Color.Transparent;
-            this.ConnectToSyvetiaButton.Ribbons = AddinExpress.MSO.ADXRibbons.adxRibbonProject;
-            this.ConnectToSyvetiaButton.Size = AddinExpress.MSO.ADXRibbonXControlSize.RibbonXControlSizeLarge;
+            this.ConnectToSyvetiaButton.Ribbons = AddinExpress.MSO.ADXRibbons.msrProjectProject;
+            this.ConnectToSyvetiaButton.Size = AddinExpress.MSO.ADXRibbonXControlSize.Large;
             this.ConnectToSyvetiaButton.OnClick += new AddinExpress.MSO.ADXRibbonOnAction_EventHandler(this.ConnectToSyvetiaButton_OnClick);
             // 
             // DisconnectFromSyvetiaButton
@@ -1434,22 +1435,22 @@ namespace SeltaLin
             this.DisconnectFromSyvetiaButton.Glyph = global::SeltaLin.Properties.Resources.syvetia_logo_icon_on_transparent;
             this.DisconnectFromSyvetiaButton.Id = "adxRibbonButton_9293351beb054c9d992bb012392fc738";
             this.DisconnectFromSyvetiaButton.ImageTransparentColor = System.Drawing.Color.Transparent;
-            this.DisconnectFromSyvetiaButton.Ribbons = AddinExpress.MSO.ADXRibbons.adxRibbonProject;
-            this.DisconnectFromSyvetiaButton.Size = AddinExpress.MSO.ADXRibbonXControlSize.RibbonXControlSizeLarge;
+            this.DisconnectFromSyvetiaButton.Ribbons = AddinExpress.MSO.ADXRibbons.msrProjectProject;
+            this.DisconnectFromSyvetiaButton.Size = AddinExpress.MSO.ADXRibbonXControlSize.Large;
             this.DisconnectFromSyvetiaButton.Visible = false;
             this.DisconnectFromSyvetiaButton.OnClick += new AddinExpress.MSO.ADXRibbonOnAction_EventHandler(this.DisconnectFromSyvetiaButton_OnClick);
             // 
             // adxRibbonSeparator4
             // 
             this.adxRibbonSeparator4.Id = "adxRibbonSeparator_ceec9b4fcb9d48fc83ea18eebef28832";
-            this.adxRibbonSeparator4.Ribbons = AddinExpress.MSO.ADXRibbons.adxRibbonProject;
+            this.adxRibbonSeparator4.Ribbons = AddinExpress.MSO.ADXRibbons.msrProjectProject;
             // 
             // connectionStatus
             // 
             this.connectionStatus.Caption = "Disconnected";
             this.connectionStatus.Enabled = false;
             this.connectionStatus.Id = "adxRibbonLabel_77831663c52e489d8e4039515025506b";
-            this.connectionStatus.Ribbons = AddinExpress.MSO.ADXRibbons.adxRibbonProject;
+            this.connectionStatus.Ribbons = AddinExpress.MSO.ADXRibbons.msrProjectProject;
             this.connectionStatus.ScreenTip = "Current Syvetia connection status";
             // 
             // versionLabel
@@ -1457,7 +1458,7 @@ namespace SeltaLin
             this.versionLabel.Caption = "Version [version]";
             this.versionLabel.Enabled = false;
             this.versionLabel.Id = "adxRibbonLabel_e5bd1e49f7f64ce49cfb4dbc1d06deb3";
-            this.versionLabel.Ribbons = AddinExpress.MSO.ADXRibbons.adxRibbonProject;
+            this.versionLabel.Ribbons = AddinExpress.MSO.ADXRibbons.msrProjectProject;
             this.versionLabel.ScreenTip = "Syvetia Addin version";
             // 
             // adxRibbonGroup1
@@ -1472,7 +1473,7 @@ namespace SeltaLin
             this.adxRibbonGroup1.Controls.Add(this.statusLabel);
             this.adxRibbonGroup1.Id = "adxRibbonGroup_0ef2f8647bf9439cbf3361fb3472fa32";
             this.adxRibbonGroup1.ImageTransparentColor = System.Drawing.Color.Transparent;
-            this.adxRibbonGroup1.Ribbons = AddinExpress.MSO.ADXRibbons.adxRibbonProject;
+            this.adxRibbonGroup1.Ribbons = AddinExpress.MSO.ADXRibbons.msrProjectProject;
             // 
             // projectSelector
             // 
@@ -1480,7 +1481,7 @@ namespace SeltaLin
             this.projectSelector.Enabled = false;
             this.projectSelector.Id = "adxRibbonDropDown_6df2bd2775324b5e9eb6f2c51ad52c58";
             this.projectSelector.ImageTransparentColor = System.Drawing.Color.Transparent;
-            this.projectSelector.Ribbons = AddinExpress.MSO.ADXRibbons.adxRibbonProject;
+            this.projectSelector.Ribbons = AddinExpress.MSO.ADXRibbons.msrProjectProject;
             this.projectSelector.SelectedItemId = "-1";
             this.projectSelector.SizeString = "wwwwwwwwwwwwwwwwwwwwwwww";
             this.projectSelector.SuperTip = "Select which Syvetia Project you wish to sync with";
@@ -1494,7 +1495,7 @@ namespace SeltaLin
             this.programTypeSelector.ImageTransparentColor = System.Drawing.Color.Transparent;
             this.programTypeSelector.Items.Add(this.targetItem);
             this.programTypeSelector.Items.Add(this.contractItem);
-            this.programTypeSelector.Ribbons = AddinExpress.MSO.ADXRibbons.adxRibbonProject;
+            this.programTypeSelector.Ribbons = AddinExpress.MSO.ADXRibbons.msrProjectProject;
             this.programTypeSelector.SelectedItemId = "1";
             this.programTypeSelector.OnAction += new AddinExpress.MSO.ADXRibbonOnActionSelected_EventHandler(this.programTypeSelector_OnAction);
             // 
@@ -1515,7 +1516,7 @@ namespace SeltaLin
             this.uxSyvetiaSync.Caption = "Always Sync On Save";
             this.uxSyvetiaSync.Enabled = false;
             this.uxSyvetiaSync.Id = "adxRibbonCheckBox_2db1e712c6b54675be6bc120addb440b";
-            this.uxSyvetiaSync.Ribbons = AddinExpress.MSO.ADXRibbons.adxRibbonProject;
+            this.uxSyvetiaSync.Ribbons = AddinExpress.MSO.ADXRibbons.msrProjectProject;
             this.uxSyvetiaSync.OnClick += new AddinExpress.MSO.ADXRibbonOnAction_EventHandler(this.uxSyvetiaSync_OnClick);
             // 
             // uxOriginalProgramSnapshot
@@ -1523,21 +1524,21 @@ namespace SeltaLin
             this.uxOriginalProgramSnapshot.Caption = "Original program snapshot";
             this.uxOriginalProgramSnapshot.Enabled = false;
             this.uxOriginalProgramSnapshot.Id = "adxRibbonCheckBox_a1b2c3d4e5f64789a0b1c2d3e4f50617";
-            this.uxOriginalProgramSnapshot.Ribbons = AddinExpress.MSO.ADXRibbons.adxRibbonProject;
+            this.uxOriginalProgramSnapshot.Ribbons = AddinExpress.MSO.ADXRibbons.msrProjectProject;
             this.uxOriginalProgramSnapshot.ScreenTip = "Store this upload as the original Target or Contract snapshot. The monthly program is not changed.";
             this.uxOriginalProgramSnapshot.OnClick += new AddinExpress.MSO.ADXRibbonOnAction_EventHandler(this.uxOriginalProgramSnapshot_OnClick);
             // 
             // adxRibbonSeparator3
             // 
             this.adxRibbonSeparator3.Id = "adxRibbonSeparator_c9ce31d0b66a450dba6c8aabe139075d";
-            this.adxRibbonSeparator3.Ribbons = AddinExpress.MSO.ADXRibbons.adxRibbonProject;
+            this.adxRibbonSeparator3.Ribbons = AddinExpress.MSO.ADXRibbons.msrProjectProject;
             // 
             // statusLabel
             // 
             this.statusLabel.Caption = "Please connect to Syvetia";
             this.statusLabel.Enabled = false;
             this.statusLabel.Id = "adxRibbonLabel_eb55ab0e29854b8ab586b15da3a8a4c9";
-            this.statusLabel.Ribbons = AddinExpress.MSO.ADXRibbons.adxRibbonProject;
+            this.statusLabel.Ribbons = AddinExpress.MSO.ADXRibbons.msrProjectProject;
             // 
             // advancedRibbonGroup
             // 
@@ -1545,7 +1546,7 @@ namespace SeltaLin
             this.advancedRibbonGroup.Controls.Add(this.licenceDropDown);
             this.advancedRibbonGroup.Id = "adxRibbonGroup_992cb60863294bc1b6510349259da1ec";
             this.advancedRibbonGroup.ImageTransparentColor = System.Drawing.Color.Transparent;
-            this.advancedRibbonGroup.Ribbons = AddinExpress.MSO.ADXRibbons.adxRibbonProject;
+            this.advancedRibbonGroup.Ribbons = AddinExpress.MSO.ADXRibbons.msrProjectProject;
             this.advancedRibbonGroup.Visible = false;
             // 
             // licenceDropDown
@@ -1553,7 +1554,7 @@ namespace SeltaLin
             this.licenceDropDown.Caption = "Licence";
             this.licenceDropDown.Id = "adxRibbonDropDown_ed36b50233ba461db2b3f53624934615";
             this.licenceDropDown.ImageTransparentColor = System.Drawing.Color.Transparent;
-            this.licenceDropDown.Ribbons = AddinExpress.MSO.ADXRibbons.adxRibbonProject;
+            this.licenceDropDown.Ribbons = AddinExpress.MSO.ADXRibbons.msrProjectProject;
             this.licenceDropDown.SelectedItemId = "-1";
             this.licenceDropDown.OnAction += new AddinExpress.MSO.ADXRibbonOnActionSelected_EventHandler(this.licenceDropDown_OnAction);
             // 
@@ -1563,7 +1564,7 @@ namespace SeltaLin
             this.adxRibbonGroup3.Controls.Add(this.uxViewLog);
             this.adxRibbonGroup3.Id = "adxRibbonGroup_6c46d9f112434602ba0256bbdce6b80c";
             this.adxRibbonGroup3.ImageTransparentColor = System.Drawing.Color.Transparent;
-            this.adxRibbonGroup3.Ribbons = AddinExpress.MSO.ADXRibbons.adxRibbonProject;
+            this.adxRibbonGroup3.Ribbons = AddinExpress.MSO.ADXRibbons.msrProjectProject;
             // 
             // uxViewLog
             // 
@@ -1573,13 +1574,13 @@ namespace SeltaLin
             this.uxViewLog.Image = 6;
             this.uxViewLog.ImageList = this.uxIconList;
             this.uxViewLog.ImageTransparentColor = System.Drawing.Color.Transparent;
-            this.uxViewLog.Ribbons = AddinExpress.MSO.ADXRibbons.adxRibbonProject;
-            this.uxViewLog.Size = AddinExpress.MSO.ADXRibbonXControlSize.RibbonXControlSizeLarge;
+            this.uxViewLog.Ribbons = AddinExpress.MSO.ADXRibbons.msrProjectProject;
+            this.uxViewLog.Size = AddinExpress.MSO.ADXRibbonXControlSize.Large;
             this.uxViewLog.OnClick += new AddinExpress.MSO.ADXRibbonOnAction_EventHandler(this.uxViewLog_OnClick);
             // 
             // uxIconList
             // 
-            this.uxIconList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("uxIconList.ImageStream")));
+            foreach (var key in new[] { "Task", "Contact", "TaskOL", "UserOL", "favicon.ico", "favicon-v1.ico", "info.ico" }) this.uxIconList.Images.Add((System.Drawing.Image)resources.GetObject("uxIconList." + key));
             this.uxIconList.TransparentColor = System.Drawing.Color.Transparent;
             this.uxIconList.Images.SetKeyName(0, "Task");
             this.uxIconList.Images.SetKeyName(1, "Contact");
@@ -1599,7 +1600,7 @@ namespace SeltaLin
             // 
             this.apiLabel.Enabled = false;
             this.apiLabel.Id = "adxRibbonLabel_2e33ebd6574a4ba8ad9de3758da682b0";
-            this.apiLabel.Ribbons = AddinExpress.MSO.ADXRibbons.adxRibbonProject;
+            this.apiLabel.Ribbons = AddinExpress.MSO.ADXRibbons.msrProjectProject;
             this.apiLabel.Visible = false;
             // 
             // AddinModule

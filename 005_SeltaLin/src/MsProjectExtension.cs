@@ -3,6 +3,7 @@ using Microsoft.Office.Interop.MSProject;
 using System;
 using System.Runtime.InteropServices;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 
 namespace SeltaLin
 {
@@ -24,7 +25,7 @@ namespace SeltaLin
         // ActiveProject can be null when no project is open; the action still runs and receives
         // null.
         if (project != null)
-          Marshal.ReleaseComObject((object)project);
+          if (Marshal.IsComObject(project)) Marshal.ReleaseComObject((object)project);
       }
     }
 
@@ -40,7 +41,7 @@ namespace SeltaLin
       finally
       {
         if (activeProject != null)
-          Marshal.ReleaseComObject((object)activeProject);
+          if (Marshal.IsComObject(activeProject)) Marshal.ReleaseComObject((object)activeProject);
       }
     }
 
@@ -54,7 +55,7 @@ namespace SeltaLin
       finally
       {
         if (project != null)
-          Marshal.ReleaseComObject((object)project);
+          if (Marshal.IsComObject(project)) Marshal.ReleaseComObject((object)project);
       }
     }
   }

@@ -19,7 +19,7 @@ namespace SeltaLin.Helpers
     /// </summary>
     public List<ControllerError> ErrorEventList => this._eventErrorList;
 
-    public void Log(string action, string controller, string comment, string errorMessage)
+    public void Log(string action, string controller, string comment, string errorMessage = null)
     {
       // EventDate is local today, but EventTime is UTC, so the two can fall on different days.
       this._eventErrorList.Add(new ControllerError()

@@ -52,13 +52,13 @@ namespace Syvetia.MsProject
                 {
                     if (comObject != null)
                     {
-                        Marshal.ReleaseComObject(comObject);
+                        if (Marshal.IsComObject(comObject)) Marshal.ReleaseComObject(comObject);
                     }
                 }
 
                 if (project != null)
                 {
-                    Marshal.ReleaseComObject(project);
+                    if (Marshal.IsComObject(project)) Marshal.ReleaseComObject(project);
                 }
             }
         }
@@ -82,13 +82,13 @@ namespace Syvetia.MsProject
                 {
                     if (comObject != null)
                     {
-                        Marshal.ReleaseComObject(comObject);
+                        if (Marshal.IsComObject(comObject)) Marshal.ReleaseComObject(comObject);
                     }
                 }
 
                 if (project != null)
                 {
-                    Marshal.ReleaseComObject(project);
+                    if (Marshal.IsComObject(project)) Marshal.ReleaseComObject(project);
                 }
             }
         }

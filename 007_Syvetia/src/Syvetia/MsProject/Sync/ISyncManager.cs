@@ -1,10 +1,6 @@
 using Syvetia.MsProject.Enums;
-using Syvetia.MsProject.Mappers;
 using Syvetia.MsProject.Models;
 using Syvetia.MsProject.Models.API;
-using Syvetia.Office.Common.Logging;
-using Syvetia.Office.Common.Utilities;
-using Syvetia.Office.Common.UI.Notification;
 using Microsoft.Office.Interop.MSProject;
 using Newtonsoft.Json;
 using System.Collections.Generic;

@@ -2,8 +2,6 @@ using Syvetia.MsProject.Models;
 using Syvetia.MsProject.Models.API;
 using Syvetia.Office.Common.API;
 using Syvetia.Office.Common.API.Implementation;
-using Syvetia.Office.Common.Logging;
-using Syvetia.Office.Common.Utilities;
 using Newtonsoft.Json;
 using RestSharp;
 using System;
@@ -12,7 +10,6 @@ using System.IO.Compression;
 using System.Text;
 using System.Threading.Tasks;
 using Unity;
-using Unity.Attributes;
 
 namespace Syvetia.MsProject.API.Implementation
 {

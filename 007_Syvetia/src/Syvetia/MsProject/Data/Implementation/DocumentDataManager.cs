@@ -95,7 +95,7 @@ namespace Syvetia.MsProject.Data.Implementation
             {
                 if (releaseProjectReference)
                 {
-                    Marshal.ReleaseComObject(project);
+                    if (Marshal.IsComObject(project)) Marshal.ReleaseComObject(project);
                 }
             }
         }
@@ -165,15 +165,15 @@ namespace Syvetia.MsProject.Data.Implementation
             {
                 if (writeableProperty != null)
                 {
-                    Marshal.ReleaseComObject(writeableProperty);
+                    if (Marshal.IsComObject(writeableProperty)) Marshal.ReleaseComObject(writeableProperty);
                 }
                 if (properties != default)
                 {
-                    Marshal.ReleaseComObject(properties);
+                    if (Marshal.IsComObject(properties)) Marshal.ReleaseComObject(properties);
                 }
                 if (releaseProjectReference && project != default)
                 {
-                    Marshal.ReleaseComObject(project);
+                    if (Marshal.IsComObject(project)) Marshal.ReleaseComObject(project);
                 }
             }
         }
@@ -206,15 +206,15 @@ namespace Syvetia.MsProject.Data.Implementation
             {
                 if (writeableProperty != null)
                 {
-                    Marshal.ReleaseComObject(writeableProperty);
+                    if (Marshal.IsComObject(writeableProperty)) Marshal.ReleaseComObject(writeableProperty);
                 }
                 if (properties != default)
                 {
-                    Marshal.ReleaseComObject(properties);
+                    if (Marshal.IsComObject(properties)) Marshal.ReleaseComObject(properties);
                 }
                 if (releaseProjectReference && project != default)
                 {
-                    Marshal.ReleaseComObject(project);
+                    if (Marshal.IsComObject(project)) Marshal.ReleaseComObject(project);
                 }
             }
         }

@@ -1,6 +1,4 @@
-using Syvetia.MsProject.Analytics;
 using Syvetia.Office.Common;
-using Syvetia.Office.Common.Analytics;
 using Syvetia.Office.Common.Authentication;
 using Syvetia.Office.Common.Data.Implementation;
 using Syvetia.Office.Common.Monitoring;

@@ -2,11 +2,8 @@ using Syvetia.MsProject.Data;
 using Syvetia.MsProject.API;
 using Syvetia.MsProject.Enums;
 using Syvetia.MsProject.Extensions;
-using Syvetia.MsProject.Forms;
-using Syvetia.MsProject.Interfaces;
 using Syvetia.MsProject.Models;
 using Syvetia.MsProject.Models.API;
-using Syvetia.MsProject.Models.Data;
 using Microsoft.Office.Interop.MSProject;
 using System;
 using System.Collections.Generic;
@@ -40,13 +37,13 @@ namespace Syvetia.MsProject.Sync.Implementation
         [Dependency]
         public ISyvetiaApiClient SyvetiaApiClient { get; set; }
 
-        public async System.Threading.Tasks.Task Sync(Project project, HashSet<TaskItem> deletedTasks, SupportingDataModel supportingData)
+        public async Task<bool> Sync(Project project, HashSet<TaskItem> deletedTasks, SupportingDataModel supportingData, bool isOriginalProgramSnapshot)
         {
             //Show the progress modal
             _syncProgressModal = new SyncProgressModal();
-            // The modal is owned by the host application's main window, so it stays above the plan
-            // while the sync runs.
-            _syncProgressModal.Show(new Window(Process.GetCurrentProcess().MainWindowHandle));
+            // The modal is owned by the host application's main window, when the process has one,
+            // so it stays above the plan while the sync runs.
+            _syncProgressModal.Show(Process.GetCurrentProcess().MainWindowHandle == IntPtr.Zero ? null : new Window(Process.GetCurrentProcess().MainWindowHandle));
 
             //Set the cursor to the busy one
             Cursor prevCursor = Cursor.Current;
@@ -56,7 +53,7 @@ namespace Syvetia.MsProject.Sync.Implementation
             try
             {
                 Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-                await PerformSync(project, deletedTasks, supportingData);
+                return await PerformSync(project, deletedTasks, supportingData, isOriginalProgramSnapshot);
             }
             finally
             {
@@ -80,7 +77,7 @@ namespace Syvetia.MsProject.Sync.Implementation
         /// Reads the plan, checks it, and uploads it. Errors while reading are shown to the user
         /// and stop the sync. Upload failures are thrown to the caller as ApiException.
         /// </summary>
-        private async System.Threading.Tasks.Task PerformSync(Project project, ICollection<TaskItem> deletedTasks, SupportingDataModel supportingData)
+        private async Task<bool> PerformSync(Project project, ICollection<TaskItem> deletedTasks, SupportingDataModel supportingData, bool isOriginalProgramSnapshot)
         {
             if (supportingData == null)
             {
@@ -138,7 +135,7 @@ namespace Syvetia.MsProject.Sync.Implementation
 
                     // The sync stops before anything is uploaded, and the progress bar stays at
                     // zero.
-                    return;
+                    return false;
                 }
 
                 SetProgress(10);
@@ -294,7 +291,7 @@ namespace Syvetia.MsProject.Sync.Implementation
             catch (Exception ex)
             {
                 MessageBox.Show("There was a problem reading the tasks from the project file. Please contact your administrator." + ex.ToString());
-                return;
+                return false;
             }
 
             // If no tasks were collected, nothing is uploaded, but the progress bar still shows
@@ -339,7 +336,8 @@ namespace Syvetia.MsProject.Sync.Implementation
                     ProgramType = document.ProgramType,
                     FilePath = project.FullName,
                     OverallFinishVariance = (decimal)overallFinishVariance / 60 / 8,
-                    BaselineIdForFinishVariance = (int)project.EarnedValueBaseline
+                    BaselineIdForFinishVariance = (int)project.EarnedValueBaseline,
+                    IsOriginalProgramSnapshot = isOriginalProgramSnapshot
                 };
 
                 if (project.StatusDate != null)
@@ -359,7 +357,7 @@ namespace Syvetia.MsProject.Sync.Implementation
                 if (result.Success == false)
                 {
                     string errorMessage;
-                    if (result.Result == Office.Common.API.Enums.ApiResult.Unauthorised)
+                    if (result.Result == Office.Common.API.Enums.ApiResult.ErrorAuthorisation)
                     {
                         errorMessage = "There was a problem syncing with Syvetia:" + System.Environment.NewLine + System.Environment.NewLine + string.Join(System.Environment.NewLine, result.ErrorMessages);
                         throw new ApiException(HttpStatusCode.Unauthorized, errorMessage);
@@ -384,6 +382,7 @@ namespace Syvetia.MsProject.Sync.Implementation
 
             SetProgress(100);
             _syncProgressModal.completeLabel.Visible = true;
+            return syncTasks.Any();
         }
 
         /// <summary>

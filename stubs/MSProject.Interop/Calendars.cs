@@ -1,3 +1,4 @@
+// Stand-in for MS Project's Microsoft.Office.Interop.MSProject.Calendars (moved here from 007_Syvetia's embedded interop copy).
 using System.Collections;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -10,10 +11,7 @@ namespace Microsoft.Office.Interop.MSProject
     /// calendars.
     /// </summary>
     [Guid("000C0C44-0000-0000-C000-000000000046")]
-    [CompilerGenerated]
     [DefaultMember("Item")]
-    [TypeIdentifier]
-    [ComImport]
     public interface Calendars : IEnumerable
     {
         [DispId(-4)]

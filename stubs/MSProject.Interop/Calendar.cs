@@ -1,3 +1,4 @@
+// Stand-in for MS Project's Microsoft.Office.Interop.MSProject.Calendar (moved here from 007_Syvetia's embedded interop copy).
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
@@ -5,9 +6,6 @@ using System.Runtime.InteropServices;
 namespace Microsoft.Office.Interop.MSProject
 {
     [Guid("000C0C43-0000-0000-C000-000000000046")]
-    [CompilerGenerated]
-    [TypeIdentifier]
-    [ComImport]
     [DefaultMember("Name")]
     public interface Calendar
     {

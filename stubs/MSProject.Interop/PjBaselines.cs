@@ -1,11 +1,10 @@
+// Stand-in for MS Project's Microsoft.Office.Interop.MSProject.PjBaselines (moved here from 007_Syvetia's embedded interop copy).
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
 namespace Microsoft.Office.Interop.MSProject
 {
     [Guid("4B7524F4-F3B2-45F9-B8A8-BA2BAB84433B")]
-    [CompilerGenerated]
-    [TypeIdentifier("a7107640-94df-1068-855e-00dd01075445", "Microsoft.Office.Interop.MSProject.PjBaselines")]
     public enum PjBaselines
     {
         /// <summary>
