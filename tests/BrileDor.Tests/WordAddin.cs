@@ -237,7 +237,8 @@ namespace BrileDor.Tests
             {
                 if (form is SyvetiaLoginForm login)
                 {
-                    if (_signIn != null)
+                    // Until the form is shown and enabled, PerformClick does nothing: the next tick tries again.
+                    if (_signIn != null && FieldOf<Button>(login, "loginButton").CanSelect)
                     {
                         FieldOf<TextBox>(login, "emailAddress").Text = _signIn.Value.Email;
                         FieldOf<TextBox>(login, "password").Text = _signIn.Value.Password;
