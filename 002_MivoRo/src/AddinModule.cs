@@ -742,7 +742,7 @@ namespace MivoRo
 
         private void InformUserThatConfigMayNeedToBeUpdate()
         {
-            // Each warning creates a tray icon, removed when its balloon closes.
+            // Each warning creates a new tray icon.
             var notifyIcon = new NotifyIcon
             {
                 Visible = true,
@@ -751,8 +751,6 @@ namespace MivoRo
                 BalloonTipIcon = ToolTipIcon.Warning,
                 Icon = System.Drawing.SystemIcons.Application
             };
-
-            notifyIcon.BalloonTipClosed += (sender, e) => notifyIcon.Dispose();
 
             // The timeout is in milliseconds (5 seconds).
             notifyIcon.ShowBalloonTip(5000);

@@ -14,8 +14,7 @@ namespace Microsoft.Office.Interop.Excel
 {
     public enum XlReferenceStyle
     {
-        xlA1 = 1,
-        xlR1C1 = -4150
+        xlA1 = 1
     }
 
     public interface _Application
@@ -107,16 +106,12 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    public class Workbooks : IEnumerable
+    public class Workbooks
     {
         internal readonly List<Workbook> List = new List<Workbook>();
 
-        public int Count => List.Count;
-
         /// <summary>By 1-based index or by name.</summary>
         public Workbook this[object Index] => Index is string name ? List.First(wb => wb.Name == name) : List[Convert.ToInt32(Index) - 1];
-
-        public IEnumerator GetEnumerator() => List.GetEnumerator();
     }
 
     public class Sheets : IEnumerable
@@ -127,8 +122,6 @@ namespace Microsoft.Office.Interop.Excel
         {
             _worksheets = worksheets;
         }
-
-        public int Count => _worksheets.Count;
 
         /// <summary>By 1-based index or by name.</summary>
         public object this[object Index] => Index is string name ? _worksheets.First(ws => ws.Name == name) : _worksheets[Convert.ToInt32(Index) - 1];
@@ -342,9 +335,7 @@ namespace Microsoft.Office.Interop.Excel
         {
             bool rowAbsolute = RowAbsolute == null || RowAbsolute == Type.Missing || Convert.ToBoolean(RowAbsolute);
             bool columnAbsolute = ColumnAbsolute == null || ColumnAbsolute == Type.Missing || Convert.ToBoolean(ColumnAbsolute);
-            string Cell(int row, int column) => ReferenceStyle == XlReferenceStyle.xlR1C1
-                ? $"R{row}C{column}"
-                : (columnAbsolute ? "$" : "") + ColumnName(column) + (rowAbsolute ? "$" : "") + row;
+            string Cell(int row, int column) => (columnAbsolute ? "$" : "") + ColumnName(column) + (rowAbsolute ? "$" : "") + row;
             return string.Join(",", Areas.List.Select(a => a.RowCount == 1 && a.ColumnCount == 1
                 ? Cell(a.Row, a.Column)
                 : Cell(a.Row, a.Column) + ":" + Cell(a.Row + a.RowCount - 1, a.Column + a.ColumnCount - 1)));
@@ -383,7 +374,7 @@ namespace Microsoft.Office.Interop.Excel
             => _range.get_Address(RowAbsolute, ColumnAbsolute, ReferenceStyle, External, RelativeTo);
     }
 
-    public class Areas : IEnumerable
+    public class Areas
     {
         internal Areas(List<Range> areas)
         {
@@ -393,23 +384,17 @@ namespace Microsoft.Office.Interop.Excel
         internal List<Range> List { get; }
 
         public int Count => List.Count;
-
-        public Range this[int Index] => List[Index - 1];
-
-        public IEnumerator GetEnumerator() => List.GetEnumerator();
     }
 
     public class CustomProperties : IEnumerable
     {
         internal readonly List<CustomProperty> Properties = new List<CustomProperty>();
 
-        public int Count => Properties.Count;
-
         public CustomProperty this[object Index] => Properties[Convert.ToInt32(Index) - 1];
 
         public CustomProperty Add(string Name, object Value)
         {
-            var property = new CustomProperty(this) { Name = Name, Value = Value };
+            var property = new CustomProperty { Name = Name, Value = Value };
             Properties.Add(property);
             return property;
         }
@@ -419,21 +404,13 @@ namespace Microsoft.Office.Interop.Excel
 
     public class CustomProperty
     {
-        private readonly CustomProperties _parent;
-
-        internal CustomProperty(CustomProperties parent)
+        internal CustomProperty()
         {
-            _parent = parent;
         }
 
         public string Name { get; set; }
 
         public object Value { get; set; }
-
-        public void Delete()
-        {
-            _parent.Properties.Remove(this);
-        }
     }
 }
 
@@ -441,7 +418,7 @@ namespace Microsoft.Office.Interop.Excel
 {
     // Office keeps CustomXMLParts and CustomXMLPart in Microsoft.Office.Core; this stand-in declares them beside the
     // workbook so that it needs no other assembly (the add-in reaches them only through Workbook.CustomXMLParts).
-    public class CustomXMLParts : IEnumerable
+    public class CustomXMLParts
     {
         internal readonly List<CustomXMLPart> Parts = new List<CustomXMLPart>();
 
@@ -456,11 +433,6 @@ namespace Microsoft.Office.Interop.Excel
             return part;
         }
 
-        public CustomXMLPart SelectByID(string Id)
-        {
-            return Parts.FirstOrDefault(p => p.Id == Id);
-        }
-
         /// <summary>The parts whose root element is in the namespace.</summary>
         public CustomXMLParts SelectByNamespace(string NamespaceURI)
         {
@@ -468,8 +440,6 @@ namespace Microsoft.Office.Interop.Excel
             selected.Parts.AddRange(Parts.Where(p => System.Xml.Linq.XDocument.Parse(p.XML).Root?.Name.NamespaceName == NamespaceURI));
             return selected;
         }
-
-        public IEnumerator GetEnumerator() => Parts.ToList().GetEnumerator();
     }
 
     public class CustomXMLPart

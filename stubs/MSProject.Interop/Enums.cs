@@ -6,8 +6,6 @@ namespace Microsoft.Office.Interop.MSProject
     public enum PjFieldType
     {
         pjTask = 0,
-        pjResource = 1,
-        pjProject = 2,
     }
 
     public enum PjCustomField
@@ -71,9 +69,7 @@ namespace Microsoft.Office.Interop.MSProject
 
     public enum PjCustomFieldAttribute
     {
-        pjFieldAttributeNone = 0,
         pjFieldAttributeValueList = 1,
-        pjFieldAttributeFormula = 2,
     }
 
     public enum PjSummaryCalc
@@ -84,6 +80,5 @@ namespace Microsoft.Office.Interop.MSProject
     public enum PjValueListItem
     {
         pjValueListValue = 0,
-        pjValueListDescription = 1,
     }
 }

@@ -138,7 +138,7 @@ namespace Microsoft.Office.Interop.MSProject
         public List<string> Values { get; set; } = new List<string>();
     }
 
-    /// <summary>A base calendar: working weekdays and the dates that are exceptions to them.</summary>
+    /// <summary>A base calendar: working weekdays, less its non-working dates.</summary>
     public class PlanCalendar : Calendar
     {
         public string Name { get; set; }
@@ -147,14 +147,9 @@ namespace Microsoft.Office.Interop.MSProject
 
         public List<DateTime> NonWorkingDates { get; set; } = new List<DateTime>();
 
-        public List<DateTime> WorkingDates { get; set; } = new List<DateTime>();
-
         public bool IsWorkingDay(DateTime date)
         {
-            if (NonWorkingDates.Any(x => x.Date == date.Date))
-                return false;
-
-            return WorkingDates.Any(x => x.Date == date.Date) || WorkingDays.Contains(date.DayOfWeek);
+            return WorkingDays.Contains(date.DayOfWeek) && NonWorkingDates.All(x => x.Date != date.Date);
         }
 
         /// <summary>Working days from start to finish, both included; negative when finish is before start.</summary>
@@ -225,9 +220,7 @@ namespace Microsoft.Office.Interop.MSProject
             this.projects = projects;
         }
 
-        public int Count => projects.Count;
-
-        public Project this[object Index] => Index is int position ? projects[position - 1] : projects.FirstOrDefault(x => x.Name == (string)Index || x.FullName == (string)Index);
+        public Project this[object Index] => projects.FirstOrDefault(x => x.Name == (string)Index || x.FullName == (string)Index);
 
         public IEnumerator GetEnumerator()
         {
@@ -405,15 +398,6 @@ namespace Microsoft.Office.Interop.MSProject
             }
 
             throw new COMException("The field " + FieldID + " cannot be read here.");
-        }
-
-        public void SetField(PjField FieldID, string Value)
-        {
-            var field = (int)FieldID;
-            if (field < (int)PjField.pjTaskText1 || field > (int)PjField.pjTaskText30)
-                throw new COMException("The field " + FieldID + " cannot be set here.");
-
-            Fields[ProjectClass.OwnName((PjCustomField)field)] = Value;
         }
 
         private static object Minutes(decimal days)
@@ -619,22 +603,7 @@ namespace Microsoft.Office.Interop.MSProject
             }
 
             foreach (var property in DocumentPropertyValues)
-                Properties.Add(property.Key, false, TypeOf(property.Value), property.Value);
-        }
-
-        private static MsoDocProperties TypeOf(object value)
-        {
-            switch (value)
-            {
-                case bool _:
-                    return MsoDocProperties.msoPropertyTypeBoolean;
-                case long _:
-                    return MsoDocProperties.msoPropertyTypeNumber;
-                case double _:
-                    return MsoDocProperties.msoPropertyTypeFloat;
-                default:
-                    return MsoDocProperties.msoPropertyTypeString;
-            }
+                Properties.Add(property.Key, false, MsoDocProperties.msoPropertyTypeString, property.Value);
         }
     }
 }

@@ -36,9 +36,7 @@ namespace Microsoft.Office.Interop.MSProject
 
     public interface Projects : IEnumerable
     {
-        int Count { get; }
-
-        /// <summary>By 1-based position or by name.</summary>
+        /// <summary>By name or full name.</summary>
         Project this[object Index] { get; }
     }
 
@@ -89,7 +87,7 @@ namespace Microsoft.Office.Interop.MSProject
 
         string Guid { get; }
 
-        string Name { get; set; }
+        string Name { get; }
 
         int UniqueID { get; }
 
@@ -142,7 +140,5 @@ namespace Microsoft.Office.Interop.MSProject
 
         /// <summary>The field as text: "NA" for an empty date, "N days" for a duration, "" for an empty text field.</summary>
         string GetField(PjField FieldID);
-
-        void SetField(PjField FieldID, string Value);
     }
 }

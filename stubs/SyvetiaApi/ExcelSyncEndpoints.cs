@@ -71,7 +71,6 @@ namespace SyvetiaApi.ExcelSync
     public class SyncRisksRequest
     {
         public List<RiskOrOpportunity> Updates { get; set; }
-        public Dictionary<string, string> MetaData { get; set; }
         public DateTime? AsAtDate { get; set; }
     }
 

@@ -78,8 +78,8 @@ namespace SyvetiaApi
                 Widgets = CatalogueWidgets,
                 Permissions = new
                 {
-                    CanAccessContractProgram = true,
-                    CanAccessTargetProgram = true,
+                    CanAccessContractProgram = ProjectEndpoints.CanAccess(store, caller.User, 1),
+                    CanAccessTargetProgram = ProjectEndpoints.CanAccess(store, caller.User, 0),
                     CanAccessCost = seed.CostAccessUserIds.Contains(caller.User.Id)
                 }
             })));

@@ -57,11 +57,8 @@ namespace Microsoft.Office.Interop.Word
 
         public int Count => documents.Count;
 
-        /// <summary>A document by name, full name or 1-based index.</summary>
-        public Document this[object Index] =>
-            Index is int number
-                ? documents[number - 1]
-                : documents.First(document => document.Name == (string)Index || document.FullName == (string)Index);
+        /// <summary>A document by name.</summary>
+        public Document this[object Index] => documents.First(document => document.Name == (string)Index);
 
         /// <summary>Opens the file (a new empty document when it does not exist) and activates it.</summary>
         public Document Open(string FileName)
@@ -70,15 +67,6 @@ namespace Microsoft.Office.Interop.Word
             documents.Add(document);
             Active = document;
             return document;
-        }
-
-        internal void Remove(Document document)
-        {
-            documents.Remove(document);
-            if (Active == document)
-            {
-                Active = documents.LastOrDefault();
-            }
         }
 
         public IEnumerator GetEnumerator()
@@ -101,10 +89,6 @@ namespace Microsoft.Office.Interop.Word
 
         /// <summary>A new range over the selected content.</summary>
         public Range Range => new Range(Document, range.Start, range.End);
-
-        public int Start => range.Start;
-
-        public int End => range.End;
 
         public InlineShapes InlineShapes => range.InlineShapes;
 

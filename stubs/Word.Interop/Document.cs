@@ -10,24 +10,10 @@ namespace Microsoft.Office.Interop.Word
 {
     public interface _Document
     {
-        string Name { get; }
-
-        string FullName { get; }
-
         /// <summary>A DocumentProperties collection, typed object as in Word.</summary>
         object CustomDocumentProperties { get; }
 
         CustomXMLParts CustomXMLParts { get; }
-
-        Range Content { get; }
-
-        Tables Tables { get; }
-
-        InlineShapes InlineShapes { get; }
-
-        Range Range(int Start, int End);
-
-        void Save();
     }
 
     public class Document : _Document
@@ -42,7 +28,7 @@ namespace Microsoft.Office.Interop.Word
 
         public string Name => Path.GetFileName(FullName);
 
-        public string FullName { get; private set; }
+        public string FullName { get; }
 
         public object CustomDocumentProperties { get; } = new DocumentPropertiesCollection();
 
@@ -70,12 +56,6 @@ namespace Microsoft.Office.Interop.Word
         public void Save()
         {
             DocumentFile.Save(this, FullName);
-        }
-
-        public void SaveAs2(string FileName)
-        {
-            FullName = Path.GetFullPath(FileName);
-            Save();
         }
     }
 

@@ -46,7 +46,6 @@ namespace Microsoft.Office.Interop.Word
                     case "table":
                         var table = new Table(document, element.Elements("tr").Select(row => row.Elements("td").Select(cell => cell.Value).ToList()).ToList());
                         table.Descr = (string)element.Attribute("descr");
-                        table.Title = (string)element.Attribute("title");
                         document.Blocks.Add(table);
                         break;
                     case "picture":
@@ -77,7 +76,6 @@ namespace Microsoft.Office.Interop.Word
                 {
                     root.Add(new XElement("table",
                         table.Descr == null ? null : new XAttribute("descr", table.Descr),
-                        table.Title == null ? null : new XAttribute("title", table.Title),
                         table.Cells.Select(row => new XElement("tr", row.Select(cell => new XElement("td", cell))))));
                 }
                 else if (((Paragraph)block).Picture is InlineShape picture)
@@ -128,8 +126,7 @@ namespace Microsoft.Office.Interop.Word
                     var properties = element.Element(W + "tblPr");
                     blocks.Add(new Table(document, cells)
                     {
-                        Descr = (string)properties?.Element(W + "tblDescription")?.Attribute(W + "val"),
-                        Title = (string)properties?.Element(W + "tblCaption")?.Attribute(W + "val")
+                        Descr = (string)properties?.Element(W + "tblDescription")?.Attribute(W + "val")
                     });
                 }
             }

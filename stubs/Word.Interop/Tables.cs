@@ -20,8 +20,6 @@ namespace Microsoft.Office.Interop.Word
         /// <summary>The table's description (alternative text), tblDescription in OOXML.</summary>
         public string Descr { get; set; }
 
-        public string Title { get; set; }
-
         /// <summary>The cell texts, row by row.</summary>
         public List<List<string>> Cells { get; }
 
@@ -32,11 +30,6 @@ namespace Microsoft.Office.Interop.Word
                 var index = Document.Blocks.IndexOf(this);
                 return new Range(Document, index, index + 1);
             }
-        }
-
-        public void Delete()
-        {
-            Range.Delete();
         }
 
         internal override string Text => string.Join("\t", Cells.SelectMany(row => row));
@@ -95,11 +88,6 @@ namespace Microsoft.Office.Interop.Word
                 var index = Document.Blocks.IndexOf(Paragraph);
                 return new Range(Document, index, index + 1);
             }
-        }
-
-        public void Delete()
-        {
-            Range.Delete();
         }
     }
 

@@ -203,7 +203,7 @@ namespace MivoRo.Tests
                 var balloon = Balloon();
                 Assert.StartsWith("A Risks & Opportunities sync with Syvetia is configured for this worksheet.", balloon.Text);
 
-                // The balloon's tray icon is removed as when its balloon closes.
+                // The warning leaves its tray icon behind: remove it, so no later test sees its balloon.
                 var iconWindow = Control.FromHandle((IntPtr)balloon.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(balloon));
                 ((NotifyIcon)iconWindow.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(iconWindow)).Dispose();
             }

@@ -91,13 +91,6 @@ namespace SeltaLin.Tests
             return Show(MsProject.New());
         }
 
-        /// <summary>Switches to another open plan's window.</summary>
-        public void Activate(ProjectClass project)
-        {
-            MsProject.Activate(project);
-            Events.RaiseWindowActivate(project);
-        }
-
         /// <summary>Saves the active plan as the host does: ProjectBeforeSave, write the file, ProjectAfterSave.</summary>
         public void Save()
         {
@@ -205,12 +198,6 @@ namespace SeltaLin.Tests
                 System.Windows.Forms.Application.DoEvents();
                 Thread.Sleep(10);
             }
-        }
-
-        public void Pump(int milliseconds)
-        {
-            var until = DateTime.UtcNow.AddMilliseconds(milliseconds);
-            WaitFor(() => DateTime.UtcNow >= until);
         }
 
         /// <summary>

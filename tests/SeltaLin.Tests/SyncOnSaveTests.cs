@@ -171,7 +171,7 @@ namespace SeltaLin.Tests
         /// <summary>Types the value into the task's Syvetia column, as the user does in the task table.</summary>
         private static void SetColumn(ProjectAddin addin, string taskName, string column, string value)
         {
-            Row(addin, taskName).SetField(addin.MsProject.FieldNameToFieldConstant(column), value);
+            Row(addin, taskName).Fields[addin.Project.CustomFields.First(x => x.Value.Name == column).Key] = value;
         }
 
         /// <summary>The tasks the API stand-in keeps for the program; null when it holds none.</summary>

@@ -5,7 +5,6 @@ namespace Syvetia.MSWord.Enums
     /// </summary>
     public enum PageOrientation
     {
-        Portrait = 0,
-        Landscape = 1
+        Portrait = 0
     }
 }

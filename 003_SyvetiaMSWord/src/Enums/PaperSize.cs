@@ -5,7 +5,6 @@ namespace Syvetia.MSWord.Enums
     /// </summary>
     public enum PaperSize
     {
-        A4 = 0,
-        A3 = 1
+        A4 = 0
     }
 }

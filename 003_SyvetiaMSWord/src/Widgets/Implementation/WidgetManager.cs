@@ -157,7 +157,6 @@ namespace Syvetia.MSWord.Widgets.Implementation
                     InsertTables(range, widgetData.Id, response, existingTable);
                 });
 
-                widgetData.TableSettings ??= new TableWidgetSettings();
                 widgetData.TableSettings.HasMultipleTables = response.Tables.Count > 1;
                 widgetData.TableSettings.HasTableTitle = !string.IsNullOrWhiteSpace(response.Tables.FirstOrDefault()?.Title);
                 widgetData.TableSettings.HasTableFooter = !string.IsNullOrWhiteSpace(response.Tables.FirstOrDefault()?.Footer);
