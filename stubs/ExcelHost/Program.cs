@@ -33,11 +33,9 @@ namespace ExcelHost
         private readonly Workbook workbook;
         private readonly AddinModule module;
         private readonly ADXExcelAppEvents events;
-        private readonly FlowLayoutPanel ribbon = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true };
         private readonly Panel panes = new Panel { Dock = DockStyle.Right, Width = 360 };
         private readonly DataGridView grid = new DataGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false, RowHeadersWidth = 60 };
         private readonly ToolStrip sheets = new ToolStrip { Dock = DockStyle.Bottom, GripStyle = ToolStripGripStyle.Hidden };
-        private bool ribbonRedrawPosted;
         private bool showingSheet;
 
         public HostWindow(string path)
@@ -48,16 +46,12 @@ namespace ExcelHost
             Controls.Add(grid);
             Controls.Add(panes);
             Controls.Add(sheets);
-            Controls.Add(ribbon);
             workbook = excel.Open(path);
 
             module = new AddinModule { HostApplication = excel };
             module.StartUp();
             events = module.GetContainer().Components.OfType<ADXExcelAppEvents>().Single();
-            foreach (var component in module.GetContainer().Components.OfType<ADXRibbonComponent>())
-            {
-                component.Changed += (sender, e) => PostRibbonRedraw();
-            }
+            Controls.Add(new RibbonView(module));
             var manager = module.GetContainer().Components.OfType<ADXExcelTaskPanesManager>().Single();
             manager.TaskPaneCreated += (sender, e) => DockPane((ADXExcelTaskPane)sender);
             manager.CreatePanes();
@@ -70,7 +64,6 @@ namespace ExcelHost
             {
                 sheets.Items.Add(new ToolStripButton(sheet.Name, null, (sender, e) => ActivateSheet(sheet)));
             }
-            DrawRibbon();
             ShowSheet((Worksheet)workbook.ActiveSheet);
             events.RaiseWorkbookActivate(workbook);
         }
@@ -81,58 +74,6 @@ namespace ExcelHost
             pane.FormBorderStyle = FormBorderStyle.None;
             pane.Dock = DockStyle.Fill;
             panes.Controls.Add(pane);
-        }
-
-        private void PostRibbonRedraw()
-        {
-            if (ribbonRedrawPosted || !IsHandleCreated) return;
-            ribbonRedrawPosted = true;
-            BeginInvoke((Action)DrawRibbon);
-        }
-
-        /// <summary>Draws each ribbon tab's groups (caption and visible controls) from the module's ribbon components.</summary>
-        private void DrawRibbon()
-        {
-            ribbonRedrawPosted = false;
-            ribbon.SuspendLayout();
-            ribbon.Controls.Clear();
-            foreach (var tab in module.GetContainer().Components.OfType<ADXRibbonTab>())
-            {
-                ribbon.Controls.Add(new System.Windows.Forms.Label { Text = tab.Caption, AutoSize = true, Font = new System.Drawing.Font(Font, System.Drawing.FontStyle.Bold) });
-                foreach (var group in tab.Controls.OfType<ADXRibbonGroup>().Where(g => g.Visible))
-                {
-                    var box = new GroupBox { Text = group.Caption, AutoSize = true };
-                    var items = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoSize = true, FlowDirection = FlowDirection.TopDown, WrapContents = true, MaximumSize = new System.Drawing.Size(0, 80) };
-                    foreach (var control in group.Controls.Where(c => c.Visible))
-                    {
-                        items.Controls.Add(RibbonControl(control));
-                    }
-                    box.Controls.Add(items);
-                    ribbon.Controls.Add(box);
-                }
-            }
-            ribbon.ResumeLayout();
-        }
-
-        private Control RibbonControl(ADXRibbonComponent control)
-        {
-            switch (control)
-            {
-                case ADXRibbonButton button:
-                    var drawn = new System.Windows.Forms.Button { Text = button.Caption, AutoSize = true, Enabled = button.Enabled, Tag = button.Id };
-                    drawn.Click += (sender, e) => button.PerformClick(!button.Pressed);
-                    return drawn;
-                case ADXRibbonDropDown dropDown:
-                    var combo = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 180, Enabled = dropDown.Enabled };
-                    combo.Items.AddRange(dropDown.Items.Select(item => item.Caption).ToArray());
-                    combo.SelectedIndex = dropDown.SelectedItemIndex;
-                    combo.SelectedIndexChanged += (sender, e) => dropDown.PerformAction(dropDown.Items[combo.SelectedIndex].Id);
-                    return combo;
-                case ADXRibbonSeparator _:
-                    return new System.Windows.Forms.Label { Width = 150, Height = 2, BorderStyle = BorderStyle.Fixed3D };
-                default:
-                    return new System.Windows.Forms.Label { Text = control.Caption, AutoSize = true, Enabled = control.Enabled };
-            }
         }
 
         private Worksheet ActiveSheet => (Worksheet)excel.ActiveSheet;

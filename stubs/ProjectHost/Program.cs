@@ -34,7 +34,6 @@ namespace ProjectHost
         private readonly ApplicationClass msProject = new ApplicationClass();
         private readonly AddinModule module;
         private readonly ADXProjectAppEvents events;
-        private readonly FlowLayoutPanel ribbon = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true };
         private readonly DataGridView grid = new DataGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false, RowHeadersVisible = false, SelectionMode = DataGridViewSelectionMode.CellSelect };
         private readonly ToolStrip tools = new ToolStrip { Dock = DockStyle.Bottom, GripStyle = ToolStripGripStyle.Hidden };
         private readonly ToolStripComboBox windows = new ToolStripComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 300 };
@@ -47,10 +46,10 @@ namespace ProjectHost
             Height = 750;
             Controls.Add(grid);
             Controls.Add(tools);
-            Controls.Add(ribbon);
 
             module = new AddinModule { HostApplication = msProject };
             module.StartUp();
+            Controls.Add(new RibbonView(module));
             events = module.GetContainer().Components.OfType<ADXProjectAppEvents>().Single();
             foreach (var component in module.GetContainer().Components.OfType<ADXRibbonComponent>())
             {
@@ -140,60 +139,7 @@ namespace ProjectHost
         private void Redraw()
         {
             redrawPosted = false;
-            DrawRibbon();
             if (!grid.IsCurrentCellInEditMode) ShowPlan();
-        }
-
-        /// <summary>Draws each ribbon tab's groups (caption and visible controls) from the module's ribbon components.</summary>
-        private void DrawRibbon()
-        {
-            ribbon.SuspendLayout();
-            ribbon.Controls.Clear();
-            foreach (var tab in module.GetContainer().Components.OfType<ADXRibbonTab>())
-            {
-                ribbon.Controls.Add(new System.Windows.Forms.Label { Text = tab.Caption, AutoSize = true, Font = new System.Drawing.Font(Font, System.Drawing.FontStyle.Bold) });
-                foreach (var group in tab.Controls.OfType<ADXRibbonGroup>().Where(g => g.Visible))
-                {
-                    var box = new GroupBox { Text = group.Caption };
-                    var items = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoSize = true, FlowDirection = FlowDirection.TopDown, WrapContents = false };
-                    foreach (var control in group.Controls.Where(c => c.Visible))
-                    {
-                        items.Controls.Add(RibbonControl(control));
-                    }
-                    box.Controls.Add(items);
-                    box.Size = new System.Drawing.Size(items.PreferredSize.Width + 12, items.PreferredSize.Height + 24);
-                    ribbon.Controls.Add(box);
-                }
-            }
-            ribbon.ResumeLayout();
-        }
-
-        private Control RibbonControl(ADXRibbonComponent control)
-        {
-            switch (control)
-            {
-                case ADXRibbonButton button:
-                    var drawn = new System.Windows.Forms.Button { Text = button.Caption, AutoSize = true, Enabled = button.Enabled };
-                    drawn.Click += (sender, e) => button.PerformClick(!button.Pressed);
-                    return drawn;
-                case ADXRibbonCheckBox checkBox:
-                    var box = new CheckBox { Text = checkBox.Caption, AutoSize = true, Enabled = checkBox.Enabled, Checked = checkBox.Pressed };
-                    box.Click += (sender, e) => checkBox.PerformClick(box.Checked);
-                    return box;
-                case ADXRibbonDropDown dropDown:
-                    var combo = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 200, Enabled = dropDown.Enabled };
-                    combo.Items.AddRange(dropDown.Items.Select(item => item.Caption).ToArray());
-                    combo.SelectedIndex = dropDown.SelectedItemIndex;
-                    combo.SelectionChangeCommitted += (sender, e) => dropDown.PerformAction(dropDown.Items[combo.SelectedIndex].Id);
-                    var labelled = new FlowLayoutPanel { AutoSize = true, WrapContents = false, Margin = Padding.Empty };
-                    labelled.Controls.Add(new System.Windows.Forms.Label { Text = dropDown.Caption, AutoSize = true, Anchor = AnchorStyles.Left });
-                    labelled.Controls.Add(combo);
-                    return labelled;
-                case ADXRibbonSeparator _:
-                    return new System.Windows.Forms.Label { Width = 150, Height = 2, BorderStyle = BorderStyle.Fixed3D };
-                default:
-                    return new System.Windows.Forms.Label { Text = control.Caption, AutoSize = true, Enabled = control.Enabled };
-            }
         }
 
         /// <summary>Fills the table with the active plan's rows; each named custom field is a column (a list when it has values).</summary>

@@ -33,13 +33,11 @@ namespace WordHost
         private readonly Document document;
         private readonly AddinModule module;
         private readonly ADXWordAppEvents events;
-        private readonly FlowLayoutPanel ribbon = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true };
         private readonly Panel panes = new Panel { Dock = DockStyle.Right, Width = 360 };
         private readonly TreeView view = new TreeView { Dock = DockStyle.Fill, HideSelection = false };
         private readonly PictureBox picture = new PictureBox { Dock = DockStyle.Bottom, Height = 220, SizeMode = PictureBoxSizeMode.Zoom };
         private readonly Timer documentWatch = new Timer { Interval = 500 };
         private string shownDocument;
-        private bool ribbonRedrawPosted;
 
         public HostWindow(string path)
         {
@@ -51,17 +49,13 @@ namespace WordHost
             var toolStrip = new ToolStrip { Dock = DockStyle.Bottom, GripStyle = ToolStripGripStyle.Hidden };
             toolStrip.Items.Add(new ToolStripButton("Save", null, (sender, e) => Save()));
             Controls.Add(toolStrip);
-            Controls.Add(ribbon);
             document = word.Documents.Open(path);
             Text = "Word host - " + document.FullName;
 
             module = new AddinModule { HostApplication = word };
             module.StartUp();
             events = module.GetContainer().Components.OfType<ADXWordAppEvents>().Single();
-            foreach (var component in module.GetContainer().Components.OfType<ADXRibbonComponent>())
-            {
-                component.Changed += (sender, e) => PostRibbonRedraw();
-            }
+            Controls.Add(new RibbonView(module));
             var manager = module.GetContainer().Components.OfType<ADXWordTaskPanesManager>().Single();
             manager.TaskPaneCreated += (sender, e) => DockPane((ADXWordTaskPane)sender);
             manager.CreatePanes();
@@ -69,7 +63,6 @@ namespace WordHost
             view.AfterSelect += (sender, e) => SelectionChanged(e.Node);
             documentWatch.Tick += (sender, e) => ShowDocument();
             documentWatch.Start();
-            DrawRibbon();
             ShowDocument();
             events.RaiseDocumentOpen(document);
             events.RaiseDocumentChange();
@@ -81,58 +74,6 @@ namespace WordHost
             pane.FormBorderStyle = FormBorderStyle.None;
             pane.Dock = DockStyle.Fill;
             panes.Controls.Add(pane);
-        }
-
-        private void PostRibbonRedraw()
-        {
-            if (ribbonRedrawPosted || !IsHandleCreated) return;
-            ribbonRedrawPosted = true;
-            BeginInvoke((Action)DrawRibbon);
-        }
-
-        /// <summary>Draws each ribbon tab's groups (caption and visible controls) from the module's ribbon components.</summary>
-        private void DrawRibbon()
-        {
-            ribbonRedrawPosted = false;
-            ribbon.SuspendLayout();
-            ribbon.Controls.Clear();
-            foreach (var tab in module.GetContainer().Components.OfType<ADXRibbonTab>())
-            {
-                ribbon.Controls.Add(new Label { Text = tab.Caption, AutoSize = true, Font = new System.Drawing.Font(Font, System.Drawing.FontStyle.Bold) });
-                foreach (var group in tab.Controls.OfType<ADXRibbonGroup>().Where(g => g.Visible))
-                {
-                    var box = new GroupBox { Text = group.Caption, AutoSize = true };
-                    var items = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoSize = true, FlowDirection = FlowDirection.TopDown, WrapContents = true, MaximumSize = new System.Drawing.Size(0, 80) };
-                    foreach (var control in group.Controls.Where(c => c.Visible))
-                    {
-                        items.Controls.Add(RibbonControl(control));
-                    }
-                    box.Controls.Add(items);
-                    ribbon.Controls.Add(box);
-                }
-            }
-            ribbon.ResumeLayout();
-        }
-
-        private Control RibbonControl(ADXRibbonComponent control)
-        {
-            switch (control)
-            {
-                case ADXRibbonButton button:
-                    var drawn = new Button { Text = button.Caption, AutoSize = true, Enabled = button.Enabled };
-                    drawn.Click += (sender, e) => button.PerformClick(!button.Pressed);
-                    return drawn;
-                case ADXRibbonDropDown dropDown:
-                    var combo = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 180, Enabled = dropDown.Enabled };
-                    combo.Items.AddRange(dropDown.Items.Select(item => item.Caption).ToArray());
-                    combo.SelectedIndex = dropDown.SelectedItemIndex;
-                    combo.SelectedIndexChanged += (sender, e) => dropDown.PerformAction(dropDown.Items[combo.SelectedIndex].Id);
-                    return combo;
-                case ADXRibbonSeparator _:
-                    return new Label { Width = 150, Height = 2, BorderStyle = BorderStyle.Fixed3D };
-                default:
-                    return new Label { Text = control.Caption, AutoSize = true, Enabled = control.Enabled };
-            }
         }
 
         /// <summary>Lists the document's blocks (redrawn when the document changed): one node each, a table's rows below it.</summary>
