@@ -15,6 +15,7 @@ using Syvetia.Office.Common.Data;
 using Unity;
 using Xunit;
 using Application = System.Windows.Forms.Application;
+using Syvetia.Tests.Shared;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -26,7 +27,7 @@ namespace BrileDor.Tests
     /// this thread: ribbon controls by their field name in AddinModule, Word events, the sign-in form, and any message
     /// box, which is answered (closed, i.e. "No") and recorded in Messages.
     /// </summary>
-    public sealed class WordAddin : IDisposable
+    public sealed class WordAddin : AddinDriver, IDisposable
     {
         private readonly System.Windows.Forms.Timer _dialogAnswerer = new System.Windows.Forms.Timer { Interval = 50 };
         private (string Email, string Password)? _signIn;
@@ -78,20 +79,6 @@ namespace BrileDor.Tests
         public TPane Pane<TPane>(string itemFieldName) where TPane : ADXWordTaskPane
         {
             return (TPane)Get<ADXWordTaskPanesCollectionItem>(itemFieldName).CurrentTaskPaneInstance;
-        }
-
-        /// <summary>A private field of a form or control, e.g. a pane's "projectList".</summary>
-        public static T FieldOf<T>(object owner, string fieldName)
-        {
-            for (var type = owner.GetType(); type != null; type = type.BaseType)
-            {
-                var field = type.GetField(fieldName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (field != null)
-                {
-                    return (T)field.GetValue(owner);
-                }
-            }
-            throw new MissingFieldException(owner.GetType().Name, fieldName);
         }
 
         /// <summary>The first control of this type under the parent whose Text is text (any text when null).</summary>
@@ -210,24 +197,6 @@ namespace BrileDor.Tests
         {
             Events.RaiseDocumentBeforeSave(Document);
             Document.Save();
-        }
-
-        /// <summary>Runs the message loop (posted messages, awaits on this thread, timers) until the condition holds.</summary>
-        public void WaitFor(Func<bool> condition, int timeoutMilliseconds = 15000)
-        {
-            var until = DateTime.UtcNow.AddMilliseconds(timeoutMilliseconds);
-            while (!condition())
-            {
-                Assert.True(DateTime.UtcNow < until, "Timed out waiting for the add-in");
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-        }
-
-        public void Pump(int milliseconds)
-        {
-            var until = DateTime.UtcNow.AddMilliseconds(milliseconds);
-            WaitFor(() => DateTime.UtcNow >= until);
         }
 
         /// <summary>Fills and sends the sign-in form once (closing it after a refused sign-in); closes any other dialog.</summary>

@@ -12,6 +12,7 @@ using MivoRo.Infrastructure;
 using Syvetia.Office.Common.Authentication;
 using Syvetia.Office.Common.Data;
 using Xunit;
+using Syvetia.Tests.Shared;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -23,7 +24,7 @@ namespace MivoRo.Tests
     /// controls by their field name in AddinModule, Excel events, the sign-in form, and any message box, which is
     /// answered (MessageBoxAnswer) and recorded in Messages.
     /// </summary>
-    public sealed class ExcelAddin : IDisposable
+    public sealed class ExcelAddin : AddinDriver, IDisposable
     {
         private readonly System.Threading.Timer _dialogAnswerer;
         private readonly HashSet<Form> _answering = new HashSet<Form>();
@@ -81,12 +82,6 @@ namespace MivoRo.Tests
             return (TPane)Get<ADXExcelTaskPanesCollectionItem>(itemFieldName).TaskPaneInstance;
         }
 
-        /// <summary>A private field of a form or control, e.g. a pane's "projectComboBox".</summary>
-        public static T FieldOf<T>(object owner, string fieldName)
-        {
-            return (T)owner.GetType().GetField(fieldName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-        }
-
         /// <summary>Forgets the signed-in user (the stored token and licence choice), so Connect asks for a sign-in.</summary>
         public static void ClearUserData()
         {
@@ -114,24 +109,6 @@ namespace MivoRo.Tests
             range.Select();
             Events.RaiseSheetSelectionChange(sheet, range);
             return range;
-        }
-
-        /// <summary>Runs the message loop (posted messages, awaits on this thread, timers) until the condition holds.</summary>
-        public void WaitFor(Func<bool> condition, int timeoutMilliseconds = 15000)
-        {
-            var until = DateTime.UtcNow.AddMilliseconds(timeoutMilliseconds);
-            while (!condition())
-            {
-                Assert.True(DateTime.UtcNow < until, "Timed out waiting for the add-in");
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-        }
-
-        public void Pump(int milliseconds)
-        {
-            var until = DateTime.UtcNow.AddMilliseconds(milliseconds);
-            WaitFor(() => DateTime.UtcNow >= until);
         }
 
         /// <summary>

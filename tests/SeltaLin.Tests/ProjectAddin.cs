@@ -15,6 +15,7 @@ using Syvetia.Office.Common.Authentication;
 using Syvetia.Office.Common.Data;
 using Unity;
 using Xunit;
+using Syvetia.Tests.Shared;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -26,7 +27,7 @@ namespace SeltaLin.Tests
     /// AddinModule, the project events (save, task delete, open, window switch), the sign-in form, and every modal dialog,
     /// which is answered with Answer(text) and recorded in Messages.
     /// </summary>
-    public sealed class ProjectAddin : IDisposable
+    public sealed class ProjectAddin : AddinDriver, IDisposable
     {
         /// <summary>A plan of a summary task and three tasks, with baselines 0 and 1, and Text1 named "Cost Code".</summary>
         public const string SamplePlan = @"{ ""Title"": ""Riverside"", ""StatusDate"": ""2025-01-20"",
@@ -130,12 +131,6 @@ namespace SeltaLin.Tests
             return (T)typeof(AddinModule).GetField(fieldName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Module);
         }
 
-        /// <summary>A private field of a form or control.</summary>
-        public static T FieldOf<T>(object owner, string fieldName)
-        {
-            return (T)owner.GetType().GetField(fieldName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-        }
-
         public static T Resolve<T>()
         {
             return UnityConfiguration.Container.Resolve<T>();
@@ -188,17 +183,7 @@ namespace SeltaLin.Tests
             }
         }
 
-        /// <summary>Runs the message loop (posted messages, awaits on this thread, timers) until the condition holds.</summary>
-        public void WaitFor(Func<bool> condition, int timeoutMilliseconds = 15000)
-        {
-            var until = DateTime.UtcNow.AddMilliseconds(timeoutMilliseconds);
-            while (!condition())
-            {
-                Assert.True(DateTime.UtcNow < until, $"Timed out waiting for the add-in ({ConnectionLabel}, {StatusLabel}; dialogs: {string.Join(" | ", Messages)})");
-                System.Windows.Forms.Application.DoEvents();
-                Thread.Sleep(10);
-            }
-        }
+        protected override string State => $" ({ConnectionLabel}, {StatusLabel}; dialogs: {string.Join(" | ", Messages)})";
 
         /// <summary>
         /// Fills and sends the sign-in form once (closing it after a refused sign-in); answers any other dialog. A dialog is
