@@ -95,6 +95,8 @@ namespace MivoRo.Tests
                 addin.WaitFor(() => projects.Contains("Dockside Warehouse") && company == "Harbourside Developments Ltd");
                 Assert.Equal(2, ServiceLocator.Resolve<IUserDataManager>().GetUserData().LicenceIdOverride);
                 Assert.DoesNotContain("Riverside Apartments", projects);
+                // The configuration reloads beside the projects and the company; until then the cached one is licence 1's.
+                addin.WaitFor(() => dataManager.GetConfigurationDataForLicence().Result.All(c => c.Type == ExcelWorksheetType.Opportunities));
                 var configuration = dataManager.GetConfigurationDataForLicence().Result;
                 Assert.Equal(ExcelWorksheetType.Opportunities, Assert.Single(configuration).Type);
             }
