@@ -104,13 +104,14 @@ namespace BrileDor.Tests
         public void Connect(string email = "test.user@example.com", string password = "Password1!")
         {
             ClearUserData();
+            var signIns = SignInsTracked;
             _signIn = (email, password);
             var widgetsLoaded = false;
             UnityConfiguration.Container.Resolve<ISyvetiaDataManager>().RegisterForWidgetConfigurationOptionsDataChange(options => widgetsLoaded = true);
             Get<ADXRibbonButton>("ConnectToSyvetiaButton").PerformClick();
             WaitFor(() => _signIn == null && Application.OpenForms.OfType<SyvetiaLoginForm>().Count() == 0);
             // Once connected, the add-in loads the widget catalogue, the projects and the company.
-            WaitFor(() => widgetsLoaded && Get<ADXRibbonLabel>("connectionStatus").Caption == "Connected");
+            WaitFor(() => widgetsLoaded && Get<ADXRibbonLabel>("connectionStatus").Caption == "Connected" && SignInsTracked > signIns);
             Pump(300);
         }
 

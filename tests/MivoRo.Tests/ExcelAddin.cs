@@ -29,6 +29,7 @@ namespace MivoRo.Tests
         private readonly System.Threading.Timer _dialogAnswerer;
         private readonly HashSet<Form> _answering = new HashSet<Form>();
         private (string Email, string Password)? _signIn;
+        private bool _signInRefused;
 
         public ApplicationClass Excel { get; } = new ApplicationClass();
 
@@ -90,12 +91,16 @@ namespace MivoRo.Tests
             userData.LicenceIdOverride = null;
         }
 
-        /// <summary>Clicks Connect and answers the sign-in form with these credentials (the stored token must be cleared).</summary>
+        /// <summary>Clicks Connect, answers the sign-in form with these credentials (the stored token must be cleared) and waits until the connect has ended.</summary>
         public void Connect(string email, string password)
         {
+            var signIns = SignInsTracked;
             _signIn = (email, password);
+            _signInRefused = false;
             Get<ADXRibbonButton>("ConnectToSyvetiaButton").PerformClick();
             WaitFor(() => _signIn == null && Application.OpenForms.OfType<SyvetiaLoginForm>().Count() == 0);
+            // A refused sign-in ends here; an accepted one once the add-in has tracked it, the last call of a connect.
+            WaitFor(() => _signInRefused || SignInsTracked > signIns);
         }
 
         /// <summary>The ribbon's connection status label.</summary>
@@ -155,6 +160,7 @@ namespace MivoRo.Tests
                 }
                 else if (FieldOf<Label>(login, "labelError").Visible)
                 {
+                    _signInRefused = true;
                     login.Close();
                 }
                 lock (_answering)

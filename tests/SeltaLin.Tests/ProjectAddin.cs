@@ -147,12 +147,13 @@ namespace SeltaLin.Tests
             userData.LicenceIdOverride = null;
         }
 
-        /// <summary>Clicks Connect, answers the sign-in form with these credentials, and waits until connected.</summary>
+        /// <summary>Clicks Connect, answers the sign-in form with these credentials, and waits until the connect has ended.</summary>
         public void Connect(string email = "test.user@example.com", string password = "Password1!")
         {
+            var signIns = SignInsTracked;
             _signIn = (email, password);
             Get<ADXRibbonButton>("ConnectToSyvetiaButton").PerformClick();
-            WaitFor(() => ConnectionLabel == "Connected" && _signIn == null);
+            WaitFor(() => ConnectionLabel == "Connected" && _signIn == null && SignInsTracked > signIns);
         }
 
         /// <summary>Picks the project in the Project drop-down once the list holds it.</summary>
@@ -226,6 +227,8 @@ namespace SeltaLin.Tests
 
         public void Dispose()
         {
+            // Lets work the last steps started (posted messages, requests under way) finish before the module goes.
+            Pump(300);
             _dialogAnswerer.Dispose();
             Events.RaiseApplicationBeforeClose(null);
             Module.ShutDown();

@@ -2,6 +2,7 @@
 // add-in, and reading a private field of a form, control or module.
 using System;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -23,6 +24,12 @@ namespace Syvetia.Tests.Shared
             }
             throw new MissingFieldException(owner.GetType().Name, fieldName);
         }
+
+        /// <summary>
+        /// How many sign-ins the API stand-in has tracked. "Logged In" is the last call of a connect, so a test waits for it
+        /// before it disconnects: the add-in cannot send it without a token.
+        /// </summary>
+        public static int SignInsTracked => Regex.Matches(ApiServer.GetState("tracking") ?? "", "\"ActionName\":\"Logged In\"").Count;
 
         /// <summary>What the add-in shows, added to the message of a wait that timed out.</summary>
         protected virtual string State => "";
