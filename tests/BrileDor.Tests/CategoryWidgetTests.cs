@@ -169,7 +169,6 @@ namespace BrileDor.Tests
                 {
                     var general = Panel<WidgetGeneralOptions>(panel, "generalOptionsPanel");
                     ChooseLoaded(addin, WordAddin.FieldOf<ComboBox>(general, "dashboardSummaryComboBox"), "HSE Dashboard - Events");
-                    // The widget's own options (here "Limit") are built once its configuration has loaded.
                     addin.WaitFor(() => general.Controls.Find("Limit", true).Length == 1);
                     WordAddin.Choose((ComboBox)general.Controls.Find("Limit", true).Single(), "Top 5");
                 });
