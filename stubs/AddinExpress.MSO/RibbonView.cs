@@ -1,6 +1,8 @@
 // Stand-in for the Office ribbon that shows an Add-in Express module's ribbon controls: the host stand-ins put this view in
 // their window. It draws each tab's visible groups and controls from the module's ribbon components, redraws (posted to the
-// UI thread) when any of them changes, and passes the user's clicks and choices to the components.
+// UI thread) when any of them changes, and passes the user's clicks and choices to the components. Under Mono an auto-sized
+// form whose children are all docked (the add-in's login form) is sized 0 wide, its MinimumSize ignored: the view gives
+// such a form, once open, its MinimumSize width and lets it grow from there.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -20,6 +22,16 @@ namespace AddinExpress.MSO
             foreach (var component in module.GetContainer().Components.OfType<ADXRibbonComponent>())
             {
                 component.Changed += (sender, e) => PostRedraw();
+            }
+            Application.Idle += (sender, e) => GiveFormsTheirMinimumWidth();
+        }
+
+        private static void GiveFormsTheirMinimumWidth()
+        {
+            foreach (var form in Application.OpenForms.Cast<Form>().Where(form => form.AutoSize && form.Width < form.MinimumSize.Width).ToList())
+            {
+                form.AutoSizeMode = AutoSizeMode.GrowOnly;
+                form.SetBounds(form.Left - (form.MinimumSize.Width - form.Width) / 2, form.Top, form.MinimumSize.Width, form.Height);
             }
         }
 
