@@ -38,6 +38,7 @@ namespace WordHost
         private readonly PictureBox picture = new PictureBox { Dock = DockStyle.Bottom, Height = 220, SizeMode = PictureBoxSizeMode.Zoom };
         private readonly Timer documentWatch = new Timer { Interval = 500 };
         private string shownDocument;
+        private bool showingDocument;
 
         public HostWindow(string path)
         {
@@ -76,7 +77,10 @@ namespace WordHost
             panes.Controls.Add(pane);
         }
 
-        /// <summary>Lists the document's blocks (redrawn when the document changed): one node each, a table's rows below it.</summary>
+        /// <summary>
+        /// Lists the document's blocks (redrawn when the document changed): one node each, a table's rows below it. The
+        /// TreeView selects nodes by itself while they are replaced: the redraw tells the add-in of none, as Word's selection stays.
+        /// </summary>
         private void ShowDocument()
         {
             var items = document.Items.ToList();
@@ -84,6 +88,7 @@ namespace WordHost
             if (shown == shownDocument) return;
             shownDocument = shown;
 
+            showingDocument = true;
             view.BeginUpdate();
             view.Nodes.Clear();
             for (var index = 0; index < items.Count; index++)
@@ -100,6 +105,8 @@ namespace WordHost
                 }
             }
             view.EndUpdate();
+            view.SelectedNode = null;
+            showingDocument = false;
         }
 
         private static string Describe(object item)
@@ -118,6 +125,7 @@ namespace WordHost
         /// <summary>A paragraph places the cursor after it; a table or picture is selected. Then tells the add-in.</summary>
         private void SelectionChanged(TreeNode node)
         {
+            if (showingDocument) return;
             var index = (int)node.Tag;
             var item = document.Items.ElementAtOrDefault(index);
             word.Selection.SetRange(item is string ? index + 1 : index, index + 1);
