@@ -70,6 +70,7 @@ namespace MivoRo {
         private System.Windows.Forms.NumericUpDown dataStartsAtRowNumericUpDown;
         private System.Windows.Forms.CheckBox manageUniqueIdCheckBox;
         private System.Windows.Forms.Label columnMappingLabel;
+        private System.Windows.Forms.Panel columnMappingScrollPanel;
         private System.Windows.Forms.TableLayoutPanel columnMappingLayoutPanel;
         private System.Windows.Forms.FlowLayoutPanel configurationButtonsLayoutPanel;
         private System.Windows.Forms.Button saveConfigurationButton;
@@ -578,6 +579,7 @@ namespace MivoRo {
             this.dataStartsAtRowNumericUpDown = new System.Windows.Forms.NumericUpDown();
             this.manageUniqueIdCheckBox = new System.Windows.Forms.CheckBox();
             this.columnMappingLabel = new System.Windows.Forms.Label();
+            this.columnMappingScrollPanel = new System.Windows.Forms.Panel();
             this.columnMappingLayoutPanel = new System.Windows.Forms.TableLayoutPanel();
             this.configurationButtonsLayoutPanel = new System.Windows.Forms.FlowLayoutPanel();
             this.saveConfigurationButton = new System.Windows.Forms.Button();
@@ -586,12 +588,14 @@ namespace MivoRo {
             this.syncNowButton = new System.Windows.Forms.Button();
             this.syncResult = new DisplaySyncResultControl();
             this.syncOptionsLayoutPanel.SuspendLayout();
+            this.columnMappingScrollPanel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dataStartsAtRowNumericUpDown)).BeginInit();
             this.configurationButtonsLayoutPanel.SuspendLayout();
             this.SuspendLayout();
             // 
             // syncOptionsLayoutPanel
             // 
+            this.syncOptionsLayoutPanel.AutoSize = true;
             this.syncOptionsLayoutPanel.ColumnCount = 1;
             this.syncOptionsLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.syncOptionsLayoutPanel.Controls.Add(this.projectLabel, 0, 0);
@@ -721,17 +725,26 @@ namespace MivoRo {
             this.columnMappingLabel.TabIndex = 9;
             this.columnMappingLabel.Text = "Columns";
             // 
+            // columnMappingScrollPanel
+            // 
+            this.columnMappingScrollPanel.AutoScroll = true;
+            this.columnMappingScrollPanel.Controls.Add(this.columnMappingLayoutPanel);
+            this.columnMappingScrollPanel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.columnMappingScrollPanel.Margin = new System.Windows.Forms.Padding(0);
+            this.columnMappingScrollPanel.Name = "columnMappingScrollPanel";
+            this.columnMappingScrollPanel.TabIndex = 1;
+            // 
             // columnMappingLayoutPanel
             // 
-            this.columnMappingLayoutPanel.AutoScroll = true;
+            this.columnMappingLayoutPanel.AutoSize = true;
             this.columnMappingLayoutPanel.ColumnCount = 2;
             this.columnMappingLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 40F));
             this.columnMappingLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 60F));
-            this.columnMappingLayoutPanel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.columnMappingLayoutPanel.Dock = System.Windows.Forms.DockStyle.Top;
             this.columnMappingLayoutPanel.Margin = new System.Windows.Forms.Padding(0);
             this.columnMappingLayoutPanel.Name = "columnMappingLayoutPanel";
             this.columnMappingLayoutPanel.Padding = new System.Windows.Forms.Padding(10, 0, 10, 0);
-            this.columnMappingLayoutPanel.TabIndex = 1;
+            this.columnMappingLayoutPanel.TabIndex = 0;
             // 
             // configurationButtonsLayoutPanel
             // 
@@ -803,7 +816,7 @@ namespace MivoRo {
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(350, 800);
-            this.Controls.Add(this.columnMappingLayoutPanel);
+            this.Controls.Add(this.columnMappingScrollPanel);
             this.Controls.Add(this.syncOptionsLayoutPanel);
             this.Controls.Add(this.configurationButtonsLayoutPanel);
             this.Controls.Add(this.previewTextBox);
@@ -818,6 +831,8 @@ namespace MivoRo {
             this.VisibleChanged += new System.EventHandler(this.SyncRisksAndOpportunitiesTaskPane_VisibleChanged);
             this.syncOptionsLayoutPanel.ResumeLayout(false);
             this.syncOptionsLayoutPanel.PerformLayout();
+            this.columnMappingScrollPanel.ResumeLayout(false);
+            this.columnMappingScrollPanel.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dataStartsAtRowNumericUpDown)).EndInit();
             this.configurationButtonsLayoutPanel.ResumeLayout(false);
             this.ResumeLayout(false);

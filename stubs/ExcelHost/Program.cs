@@ -72,6 +72,8 @@ namespace ExcelHost
         {
             pane.TopLevel = false;
             pane.FormBorderStyle = FormBorderStyle.None;
+            // The pane's width as scaled to this machine's font, which under Mono is wider than its design.
+            panes.Width = Math.Max(panes.Width, pane.ClientSize.Width);
             pane.Dock = DockStyle.Fill;
             panes.Controls.Add(pane);
         }
