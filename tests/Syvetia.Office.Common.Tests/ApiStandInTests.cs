@@ -139,6 +139,12 @@ namespace Syvetia.Office.Common.Tests
         }
 
         [Fact]
+        public async Task LogIn_WithTheEmailLeftEmpty_IsRefusedByTheServer()
+        {
+            Assert.False(await _container.Resolve<ICommonApiClient>().LogIn("", Password));
+        }
+
+        [Fact]
         public async Task GetProjects_GathersEveryPage_LeavingArchivedOutUnlessAsked()
         {
             var client = _container.Resolve<ICommonApiClient>();

@@ -6,6 +6,7 @@ using Syvetia.Office.Common.API.Models.Tracking;
 using Syvetia.Office.Common.API.Models.Projects;
 using RestSharp;
 using Newtonsoft;
+using IdentityModel;
 using IdentityModel.Client;
 using Syvetia.Office.Common.Data;
 using Newtonsoft.Json;
@@ -47,7 +48,12 @@ namespace Syvetia.Office.Common.API.Implementation
                 ClientSecret = ApplicationSettings.ApiClientSecret
             });
             // The token is requested with the "api" and "openid" scopes.
-            var token = await client.RequestPasswordTokenAsync(emailAddress, password, "api openid", null, cancellationToken);
+            var token = await client.RequestTokenAsync(OidcConstants.GrantTypes.Password, new Parameters
+            {
+                { OidcConstants.TokenRequest.UserName, emailAddress },
+                { OidcConstants.TokenRequest.Password, password },
+                { OidcConstants.TokenRequest.Scope, "api openid" }
+            }, cancellationToken);
             if (token.IsError)
             {
                 if (ApplicationSettings.EnableDetailedLogging)
