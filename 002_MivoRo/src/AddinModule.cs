@@ -609,10 +609,10 @@ namespace MivoRo
                 }
 
                 // Pressed is reset because the open/closed state is tracked by
-                // IsSyncOtherTablesTaskPaneActive, not by the button.
+                // IsSyncOtherTablesTaskPaneActive and the pane's visibility, not by the button.
                 button.Pressed = false;
 
-                if (IsSyncOtherTablesTaskPaneActive)
+                if (IsSyncOtherTablesTaskPaneActive && syncOtherTablesTaskPane.TaskPaneInstance.Visible)
                 {
                     IsSyncOtherTablesTaskPaneActive = false;
                     syncOtherTablesTaskPane.TaskPaneInstance.Hide();
@@ -654,10 +654,10 @@ namespace MivoRo
                 }
 
                 // Pressed is reset because the open/closed state is tracked by
-                // IsSyncRisksAndOpportunitiesTaskPaneActive, not by the button.
+                // IsSyncRisksAndOpportunitiesTaskPaneActive and the pane's visibility, not by the button.
                 button.Pressed = false;
 
-                if (IsSyncRisksAndOpportunitiesTaskPaneActive )
+                if (IsSyncRisksAndOpportunitiesTaskPaneActive && syncRisksAndOpportunitiesTaskPane.TaskPaneInstance.Visible)
                 {
                     IsSyncRisksAndOpportunitiesTaskPaneActive = false;
                     syncRisksAndOpportunitiesTaskPane.TaskPaneInstance.Hide();
@@ -742,7 +742,7 @@ namespace MivoRo
 
         private void InformUserThatConfigMayNeedToBeUpdate()
         {
-            // Each warning creates a new tray icon.
+            // Each warning creates a new tray icon, disposed once its balloon closes.
             var notifyIcon = new NotifyIcon
             {
                 Visible = true,
@@ -752,6 +752,8 @@ namespace MivoRo
                 Icon = System.Drawing.SystemIcons.Application
             };
 
+            notifyIcon.BalloonTipClosed += (sender, e) => notifyIcon.Dispose();
+            notifyIcon.BalloonTipClicked += (sender, e) => notifyIcon.Dispose();
             // The timeout is in milliseconds (5 seconds).
             notifyIcon.ShowBalloonTip(5000);
         }

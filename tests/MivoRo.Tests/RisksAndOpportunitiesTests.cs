@@ -141,6 +141,21 @@ namespace MivoRo.Tests
         }
 
         [Fact]
+        public void Sync_WithTheUniqueIdListedWithoutAColumn_IsRefused()
+        {
+            using (var addin = new ExcelAddin(ExcelAddin.WriteSheet(RisksHeader, "[null, \"Scope creep\"]")))
+            {
+                var pane = OpenPane(addin, 103);
+                ChooseType(addin, pane, RiskOrOpportunityType.Risk);
+                ExcelAddin.FieldOf<CheckBox>(pane, "manageUniqueIdCheckBox").Checked = true;
+                ExcelAddin.FieldOf<ExcelWorksheetConfiguration>(pane, "_configuration").Fields.Single(f => f.FieldName == "VendorCode").ColumnIndex = null;
+
+                Click(pane, "syncNowButton");
+                Assert.Equal("The Description and Unique ID fields must be mapped to columns to continue.", addin.Messages.Single());
+            }
+        }
+
+        [Fact]
         public void OpportunitiesOnAnotherSheet_KeepTheirOwnConfiguration_AfterSaveAndReopen()
         {
             var path = ExcelAddin.WriteWorkbook("{ \"Sheets\": [ { \"Name\": \"Risks\", \"Rows\": [ [\"ID\", \"Description\"], [\"R-1\", \"Crane\"] ] },"

@@ -16,7 +16,9 @@ namespace Syvetia.MSExcel.Data.Implementation
         {
             get
             {
-                Assembly entryAssembly = Assembly.GetEntryAssembly();
+                // GetEntryAssembly returns null when the host is unmanaged; the add-in's own
+                // assembly gives the version then.
+                Assembly entryAssembly = Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly();
                 return entryAssembly.GetName().Version.ToString();
             }
         }

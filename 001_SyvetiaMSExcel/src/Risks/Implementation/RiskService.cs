@@ -227,9 +227,9 @@ namespace Syvetia.MSExcel.Risks.Implementation
                 // When shouldGenerateVendorCodes is true, this call may write a new ID into the
                 // sheet for a described row with a blank ID.
                 var parsedObject = this.GetRiskFromRow(range, rowNum, configuration, userData, shouldGenerateVendorCodes);
-                // This check runs before the description check. So a wholly blank row is still
-                // reported as skipped when the plugin does not manage IDs.
-                if (string.IsNullOrWhiteSpace(parsedObject.VendorCode) && !configuration.AllowPluginToManageUniqueId)
+                // A wholly blank row is not reported as skipped; the description check drops it.
+                if (string.IsNullOrWhiteSpace(parsedObject.VendorCode) && !configuration.AllowPluginToManageUniqueId
+                    && !string.IsNullOrWhiteSpace(parsedObject.Description))
                 {
                     skippedRecords.Add(parsedObject.ExcelRowNumber);
                     continue;
@@ -417,12 +417,12 @@ namespace Syvetia.MSExcel.Risks.Implementation
                 }
             }
 
-            // A new ID is created only when all of these hold: VendorCode is configured, the
+            // A new ID is created only when all of these hold: VendorCode is mapped to a column, the
             // plugin manages IDs, the caller asks, the ID is blank, and the row has a description.
             // So blank rows never get one.
             var uniqueIdConfigurationField =
                 configuration.Fields.FirstOrDefault(x => x.FieldName == nameof(SyncRiskOrOpportunityModel.VendorCode));
-            if (uniqueIdConfigurationField != null
+            if (uniqueIdConfigurationField?.ColumnIndex != null
                 && configuration.AllowPluginToManageUniqueId
                 && shouldGenerateVendorCode
                 && string.IsNullOrWhiteSpace(model.VendorCode)
@@ -434,22 +434,22 @@ namespace Syvetia.MSExcel.Risks.Implementation
                 model.VendorCode = uniqueId;
                 // Writing the ID back into the cell means later reads of this row return the same
                 // ID instead of generating another.
-                cells.Cells[rowNum, uniqueIdConfigurationField.ColumnIndex] = uniqueId;
+                cells.Cells[rowNum, uniqueIdConfigurationField.ColumnIndex.Value] = uniqueId;
             }
 
             return model;
         }
 
         /// <summary>
-        /// Only checks that Description and VendorCode appear in Fields, whether or not a column is
-        /// set. A null configuration is invalid.
+        /// Checks that Description and VendorCode are each mapped to a column. A null configuration
+        /// is invalid.
         /// </summary>
         public bool ValidateConfiguration(ExcelWorksheetConfiguration configuration)
         {
             if (configuration != null)
             {
-                var hasDescription = configuration.Fields.Any(x => x.FieldName == "Description");
-                var hasVendorCode = configuration.Fields.Any(x => x.FieldName == "VendorCode");
+                var hasDescription = configuration.Fields.Any(x => x.FieldName == "Description" && x.ColumnIndex != null);
+                var hasVendorCode = configuration.Fields.Any(x => x.FieldName == "VendorCode" && x.ColumnIndex != null);
                 return hasDescription && hasVendorCode;
             }
 
@@ -534,9 +534,9 @@ namespace Syvetia.MSExcel.Risks.Implementation
 
             var enumType = typeof(T);
 
-            // A plain number such as "3" is accepted by Enum.TryParse at this step, without the
-            // range check applied further down.
-            if (Enum.TryParse(cellText, ignoreCase: true, result: out T result))
+            // A plain number such as "3" is accepted by Enum.TryParse at this step only when it is a
+            // defined value.
+            if (Enum.TryParse(cellText, ignoreCase: true, result: out T result) && Enum.IsDefined(enumType, result))
             {
                 // We have a valid enum value - return it
                 return result;
