@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using AddinExpress.MSO;
 using BrileDor.Controls;
+using Microsoft.Office.Core;
 using Syvetia.MSWord.Enums;
 using Syvetia.Office.Common.API;
 using Syvetia.Tests.Shared;
@@ -39,6 +40,33 @@ namespace BrileDor.Tests
                 addin.Click("includeArchivedProjectsButton");
                 addin.WaitFor(() => projectList.Items.Cast<BasicReferenceModel<int>>().Any(project => project.Name == "Old Mill Conversion"));
                 Assert.True(addin.Data.IncludeArchived);
+                Assert.Equal(new[] { 102 }, addin.Data.ProjectIds);
+            }
+        }
+
+        [Fact]
+        public void SelectProject_AfterTheReportsDataPartIsGone_IsKeptWhenSavedAndReopened()
+        {
+            var file = WordAddin.WriteDocument("Monthly report");
+            const string PartId = "{6F9619FF-8B86-D011-B42D-00C04FC964FF}";
+            System.IO.File.WriteAllText(file, "<document><p>Monthly report</p><property name=\"SyvetiaData\" type=\"string\">" + PartId + "</property>"
+                + "<customXmlPart id=\"" + PartId + "\">&lt;DocumentData /&gt;</customXmlPart></document>");
+            using (var addin = new WordAddin(file))
+            {
+                addin.Connect();
+                addin.Click("selectProjectButton");
+                var projectList = WordAddin.FieldOf<ListBox>(addin.Pane<ProjectSelectorTaskPane>("projectSelectorTaskPane"), "projectList");
+                foreach (CustomXMLPart part in addin.Document.CustomXMLParts.Cast<CustomXMLPart>().ToList())
+                {
+                    part.Delete();
+                }
+
+                projectList.SelectedItem = projectList.Items.Cast<BasicReferenceModel<int>>().Single(project => project.Name == "Harbour Bridge Refurbishment");
+                addin.Save();
+            }
+
+            using (var addin = new WordAddin(file))
+            {
                 Assert.Equal(new[] { 102 }, addin.Data.ProjectIds);
             }
         }

@@ -107,5 +107,17 @@ namespace BrileDor.Tests
                 Assert.Equal("Risk", TypeComboBox(addin.ConfigurationPanel).Text);
             }
         }
+
+        [Fact]
+        public void ThePane_OnAScreenOfLargerScale_ScalesItsFontsAndKeepsThemBold()
+        {
+            using (var addin = new WordAddin(WordAddin.WriteDocument("Monthly report")))
+            {
+                addin.Connect();
+                addin.WidgetsPane.RaiseDPIChanged(1.5f);
+                var title = WordAddin.FieldOf<Label>(addin.ConfigurationPanel, "titleLabel");
+                Assert.Equal(new { Size = 12.375f, Bold = true }, new { title.Font.Size, title.Font.Bold });
+            }
+        }
     }
 }

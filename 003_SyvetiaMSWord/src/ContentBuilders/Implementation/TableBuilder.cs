@@ -188,7 +188,7 @@ namespace Syvetia.MSWord.ContentBuilders.Implementation
                         // The row-level override replaces the table's left, right and inner
                         // vertical borders for this row only.
                         var tableRowPropertyException = new TablePropertyExceptions(borders);
-                        tableRow.AppendChild(tableRowPropertyException);
+                        tableRow.PrependChild(tableRowPropertyException);
                     }
 
                     foreach (var cell in row.Cells)
@@ -257,7 +257,7 @@ namespace Syvetia.MSWord.ContentBuilders.Implementation
                             {
                                 borders.AppendChild(new RightBorder() { Val = BorderValues.Single, Color = cell.BorderColour ?? row.BorderColour ?? borderColor, Size = 4 });
                             }
-                            tableCellProperties.AppendChild(borders);
+                            tableCellProperties.TableCellBorders = borders;
                         }
 
                         //Disable cellwrapping
@@ -272,14 +272,14 @@ namespace Syvetia.MSWord.ContentBuilders.Implementation
                         {
                             tableCell.AppendChild(paragraph);
                         }
-                        tableCell.AppendChild(tableCellProperties);
+                        tableCell.PrependChild(tableCellProperties);
                         tableRow.AppendChild(tableCell);
 
                         // A span of 1 or less is left out, so the cell covers a single grid
                         // column.
                         if (cell.ColSpan.HasValue && cell.ColSpan.Value > 1)
                         {
-                            tableCellProperties.AppendChild(new GridSpan() { Val = (Int32Value)cell.ColSpan.Value });
+                            tableCellProperties.GridSpan = new GridSpan() { Val = (Int32Value)cell.ColSpan.Value };
                         }
                     }
 
@@ -406,7 +406,7 @@ namespace Syvetia.MSWord.ContentBuilders.Implementation
             {
                 // Only the size and resolution are read, and they are read inside the using,
                 // because a System.Drawing image needs its stream while it is in use.
-                var image = Image.FromStream(memStream);
+                using var image = Image.FromStream(memStream);
                 return (image.Width, image.Height, image.HorizontalResolution, image.VerticalResolution);
             }
         }

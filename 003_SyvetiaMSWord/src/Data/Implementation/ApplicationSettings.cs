@@ -16,9 +16,9 @@ namespace Syvetia.MSWord.Data.Implementation
         {
             get
             {
-                Assembly entryAssembly = Assembly.GetEntryAssembly();
-                // GetEntryAssembly can return null when the host is unmanaged, which makes this
-                // throw.
+                // GetEntryAssembly returns null when the host is unmanaged; the add-in's own
+                // assembly gives the version then.
+                Assembly entryAssembly = Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly();
                 return entryAssembly.GetName().Version.ToString();
             }
         }

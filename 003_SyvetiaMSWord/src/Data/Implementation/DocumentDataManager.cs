@@ -425,11 +425,11 @@ namespace Syvetia.MSWord.Data.Implementation
                 {
                     // The old part and its property are deleted before new ones are added.
                     // Otherwise a second property with the same key would appear, and
-                    // FindDocumentProperty only ever returns the first match. If the property
-                    // exists but its part cannot be found, the stale property is left in place.
+                    // FindDocumentProperty only ever returns the first match. A property whose
+                    // part cannot be found is deleted too.
                     customPart.Delete();
-                    prop.Delete();
                 }
+                prop?.Delete();
                 customPart = doc.CustomXMLParts.Add(xml);
                 // The property stores the new part's Id, and it is the only link from the key to
                 // the part. The part must be added before the property so that the Id exists.

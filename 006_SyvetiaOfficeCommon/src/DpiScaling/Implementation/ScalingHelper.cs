@@ -151,8 +151,8 @@ namespace Syvetia.Office.Common.DpiScaling.Implementation
                 ScaleChildControls(ctrl);
             }
 
-            // For example, a 9pt font at 1.5 becomes 13.5pt.
-            ctrl.Font = new Font(ctrl.Font.FontFamily, ctrl.Font.Size * ScaleFactor, ctrl.Font.Unit);
+            // For example, a 9pt font at 1.5 becomes 13.5pt, keeping its style.
+            ctrl.Font = new Font(ctrl.Font.FontFamily, ctrl.Font.Size * ScaleFactor, ctrl.Font.Style, ctrl.Font.Unit);
         }
     }
 }
