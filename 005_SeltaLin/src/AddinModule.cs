@@ -128,7 +128,7 @@ namespace SeltaLin
             SyvetiaDataManager.VersionNumber = version;
 
             var apiUrl = ApplicationSettings.ApiBaseUri;
-            if (apiUrl.EndsWith("localhost"))
+            if (apiUrl.Contains("localhost"))
             {
                 apiLabel.Caption = "API: Local";
                 apiLabel.Visible = true;
@@ -802,8 +802,12 @@ namespace SeltaLin
 
         private bool CheckPermissions(SupportingDataModel supportingData, Syvetia.MsProject.Data.DocumentData documentData, bool showMessages)
         {
-            // First check: no access to either program type. Second check: no access to the type
-            // this document is set to.
+            // No supporting data (not loaded yet, or its fetch failed) denies silently. First check:
+            // no access to either program type. Second check: no access to the type this document
+            // is set to.
+            if (supportingData == null)
+                return false;
+
             if (!supportingData.CanAccessContractProgram && !supportingData.CanAccessTargetProgram)
             {
                 if (showMessages)
@@ -832,11 +836,11 @@ namespace SeltaLin
             var isOriginalSnapshot = uxOriginalProgramSnapshot.Pressed;
             // The snapshot and the monthly program each keep their own last-sync date, user and
             // path. The checkbox decides which set is compared.
-            var lastSyncDate = isOriginalSnapshot ? supportingData.LastOriginalSnapshotDate : supportingData.LastSyncDate;
-            var lastSyncedBy = isOriginalSnapshot ? supportingData.LastOriginalSnapshotBy : supportingData.LastSyncedBy;
-            var lastSyncFilePath = isOriginalSnapshot ? supportingData.LastOriginalSnapshotFilePath : supportingData.LastSyncFilePath;
+            var lastSyncDate = isOriginalSnapshot ? supportingData?.LastOriginalSnapshotDate : supportingData?.LastSyncDate;
+            var lastSyncedBy = isOriginalSnapshot ? supportingData?.LastOriginalSnapshotBy : supportingData?.LastSyncedBy;
+            var lastSyncFilePath = isOriginalSnapshot ? supportingData?.LastOriginalSnapshotFilePath : supportingData?.LastSyncFilePath;
 
-            // Never synced before, so there is nothing to warn about.
+            // Never synced before, or no supporting data, so there is nothing to warn about.
             if (!lastSyncDate.HasValue)
                 return;
 
@@ -1307,8 +1311,8 @@ namespace SeltaLin
 
                 if (!doc.ProjectId.HasValue)
                     statusLabel.Caption = @"Please select a project";
-                else if ((!_supportingData.CanAccessContractProgram && doc.ProgramType == ProgramType.Contract) ||
-                     (!_supportingData.CanAccessTargetProgram && doc.ProgramType == ProgramType.Target))
+                else if ((_supportingData?.CanAccessContractProgram != true && doc.ProgramType == ProgramType.Contract) ||
+                     (_supportingData?.CanAccessTargetProgram != true && doc.ProgramType == ProgramType.Target))
                     statusLabel.Caption = @"You do not have permission to sync this program type";
                 else
                     statusLabel.Caption = @"Ready to sync";

@@ -1,6 +1,7 @@
 using System.Linq;
 using AddinExpress.MSO;
 using Syvetia.MsProject.Enums;
+using Syvetia.Office.Common.Data;
 using Syvetia.Tests.Shared;
 using Xunit;
 
@@ -69,6 +70,26 @@ namespace SeltaLin.Tests
                 addin.Get<ADXRibbonCheckBox>("uxSyvetiaSync").PerformClick(true);
                 Assert.True(addin.StoredData.AutoSyncOnSave);
                 Assert.Equal(ProgramType.Target, addin.StoredData.ProgramType);
+            }
+        }
+
+        [Fact]
+        public void WhenTheSupportingDataCannotBeFetched_LinkingAndTheProgramDropDownShowNoError()
+        {
+            ProjectAddin.ClearUserData();
+            using (var addin = new ProjectAddin(ProjectAddin.WritePlan()))
+            {
+                addin.Connect();
+                addin.WaitFor(() => addin.StatusLabel == "Please select a project");
+                // The sign-in has expired, so the server refuses the supporting data.
+                ProjectAddin.Resolve<IUserDataManager>().GetUserData().ApiAccessToken = "expired";
+
+                addin.LinkProject("101");
+                addin.WaitFor(() => addin.StatusLabel == "You do not have permission to sync this program type");
+                addin.Get<ADXRibbonDropDown>("programTypeSelector").PerformAction("1");
+                addin.Pump(500);
+
+                Assert.Empty(addin.Messages);
             }
         }
     }

@@ -152,6 +152,20 @@ namespace SeltaLin.Tests
             }
         }
 
+        [Fact]
+        public void AlwaysSyncOnSave_WhileDisconnected_DeniesTheUploadWithoutAnError()
+        {
+            ProjectAddin.ClearUserData();
+            var plan = ProjectAddin.WritePlan(ProjectAddin.SamplePlan.Replace("\"Title\"", "\"DocumentProperties\": { \"SyvetiaData\": \"{\\\"ProjectId\\\":111,\\\"AutoSyncOnSave\\\":true}\" }, \"Title\""));
+            using (var addin = new ProjectAddin(plan))
+            {
+                addin.Save();
+                addin.Pump(500);
+
+                Assert.Empty(addin.Messages);
+            }
+        }
+
         /// <summary>The sample plan, connected as the test user and linked to the project (Target program).</summary>
         private static ProjectAddin Linked(string projectId)
         {

@@ -21,11 +21,10 @@ namespace SeltaLin.Helpers
 
     public void Log(string action, string controller, string comment, string errorMessage = null)
     {
-      // EventDate is local today, but EventTime is UTC, so the two can fall on different days.
       this._eventErrorList.Add(new ControllerError()
       {
         EventDate = DateTime.Today,
-        EventTime = DateTime.UtcNow,
+        EventTime = DateTime.Now,
         Controller = controller,
         Action = action,
         Comment = comment,

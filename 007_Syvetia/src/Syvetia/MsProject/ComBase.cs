@@ -33,7 +33,8 @@ namespace Syvetia.MsProject
             catch (COMException)
             {
                 // On a COM failure a tray balloon is shown for 3000 ms, then the original
-                // exception is rethrown.
+                // exception is rethrown. The tray icon is removed when its balloon closes or
+                // is clicked.
                 var notificationTrayIcon = new NotifyIcon
                 {
                     Visible = true,
@@ -42,6 +43,8 @@ namespace Syvetia.MsProject
                     BalloonTipIcon = ToolTipIcon.Info,
                     Icon = SystemIcons.Application
                 };
+                notificationTrayIcon.BalloonTipClosed += (sender, e) => notificationTrayIcon.Dispose();
+                notificationTrayIcon.BalloonTipClicked += (sender, e) => notificationTrayIcon.Dispose();
                 notificationTrayIcon.ShowBalloonTip(3000);
                 throw;
             }

@@ -63,7 +63,7 @@ namespace Syvetia.MsProject.Models
             unchecked // Overflow is fine, just wrap
             {
                 int hash = 82 * 24;
-                return hash + this.TaskName.GetHashCode();
+                return hash + (this.TaskName?.GetHashCode() ?? 0);
             }
         }
     }

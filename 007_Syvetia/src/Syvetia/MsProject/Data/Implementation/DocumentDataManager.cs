@@ -199,6 +199,7 @@ namespace Syvetia.MsProject.Data.Implementation
                     // Deleting first means the key is never stored twice and always ends up as a
                     // string property.
                     writeableProperty.Delete();
+                    if (Marshal.IsComObject(writeableProperty)) Marshal.ReleaseComObject(writeableProperty);
                 }
                 writeableProperty = properties.Add(key, false, MsoDocProperties.msoPropertyTypeString, value);
             }
@@ -231,6 +232,7 @@ namespace Syvetia.MsProject.Data.Implementation
                 {
                     return property;
                 }
+                if (Marshal.IsComObject(property)) Marshal.ReleaseComObject(property);
             }
             return default;
         }
