@@ -153,6 +153,7 @@ namespace Syvetia.MSWord.Data.Implementation
                 if (!syvetiaReport)
                 {
                     //If the document contains report data, treat it as an Syvetia Report
+                    if (prop != null && Marshal.IsComObject(prop)) Marshal.ReleaseComObject(prop);
                     prop = FindDocumentProperty(docProperties, DocumentDataKey);
                     // A document without the report flag, or with the flag set to false, still
                     // counts as a report when the data-key property holds any value.
@@ -428,8 +429,10 @@ namespace Syvetia.MSWord.Data.Implementation
                     // FindDocumentProperty only ever returns the first match. A property whose
                     // part cannot be found is deleted too.
                     customPart.Delete();
+                    if (Marshal.IsComObject(customPart)) Marshal.ReleaseComObject(customPart);
                 }
                 prop?.Delete();
+                if (prop != null && Marshal.IsComObject(prop)) Marshal.ReleaseComObject(prop);
                 customPart = doc.CustomXMLParts.Add(xml);
                 // The property stores the new part's Id, and it is the only link from the key to
                 // the part. The part must be added before the property so that the Id exists.

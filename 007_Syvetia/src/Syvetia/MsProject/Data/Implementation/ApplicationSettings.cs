@@ -9,7 +9,7 @@ namespace Syvetia.MsProject.Data.Implementation
         public string ApiBaseUri => ConfigurationManager.AppSettings["apiUrl"];
         public string ApiClientId => "api";
         public string ApiClientSecret => "YOUR_API_CLIENT_SECRET";
-        public string ApplicationVersion => Assembly.GetExecutingAssembly().GetName().Version.ToString();
+        public string ApplicationVersion => (Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).GetName().Version.ToString();
         /// <summary>
         /// Only the exact lowercase text "true" turns these settings on; "True" or "1" leaves them
         /// off. The same applies to the next line.
