@@ -796,12 +796,12 @@ namespace BrileDor
         private void UpdateReportDatesLabel(DateTime? fromDate = null, DateTime? toDate = null)
         {
             // If either date is missing, both are reloaded from the active document, replacing the
-            // one that was passed in.
+            // one that was passed in. With no active document data both stay null ("Not Set").
             if (fromDate == null || toDate == null)
             {
                 var documentData = DocumentDataManager.GetActiveDocumentData();
-                fromDate = documentData.ReportFromDate;
-                toDate = documentData.ReportToDate;
+                fromDate = documentData?.ReportFromDate;
+                toDate = documentData?.ReportToDate;
             }
             if (fromDate != null || toDate != null)
             {
@@ -871,7 +871,7 @@ namespace BrileDor
 
         private void AddinModule_OnError(AddinExpress.MSO.ADXErrorEventArgs e)
         {
-            if (ApplicationSettings.EnableDetailedLogging)
+            if (ApplicationSettings?.EnableDetailedLogging == true)
             {
                 Logger.Queue("DEBUG", e.ADXError?.Message ?? "Unknown error");
                 Logger.QueueException(e.ADXError);
@@ -888,7 +888,7 @@ namespace BrileDor
 
         private void syvetiaTaskPanesManager_ADXError(object sender, AddinExpress.WD.ADXErrorEventArgs e)
         {
-            if (ApplicationSettings.EnableDetailedLogging)
+            if (ApplicationSettings?.EnableDetailedLogging == true)
             {
                 Logger.Queue("DEBUG", e.Exception?.Message ?? "Unknown error");
                 Logger.QueueException(e.Exception);
@@ -993,18 +993,18 @@ namespace BrileDor
         private void ToggleIncludeArchivedProjectsButton(DocumentData documentData)
         {
             var currentBitmap = includeArchivedProjectsButton.Glyph as Bitmap;
-            var updatedBitmap = documentData.IncludeArchived.GetValueOrDefault() ? Resources.icon_archive_blue_x64 : Resources.icon_archive_grey_x64;
+            var updatedBitmap = (documentData?.IncludeArchived).GetValueOrDefault() ? Resources.icon_archive_blue_x64 : Resources.icon_archive_grey_x64;
             // This is a reference comparison between the glyph currently on the button and the
             // chosen resource bitmap. A project reload is requested only when they differ and the
             // user is connected.
             var doAsyncRefresh = currentBitmap != updatedBitmap;
             
-            includeArchivedProjectsButton.Glyph = documentData.IncludeArchived.GetValueOrDefault() ? Resources.icon_archive_blue_x64 : Resources.icon_archive_grey_x64;
+            includeArchivedProjectsButton.Glyph = (documentData?.IncludeArchived).GetValueOrDefault() ? Resources.icon_archive_blue_x64 : Resources.icon_archive_grey_x64;
 
             if (AuthenticationManager.Status != ConnectionStatus.Connected || !doAsyncRefresh) return;
             
             // Not awaited, so the caller returns before the project list has been reloaded.
-            SyvetiaDataManager.GetAvailableProjects(documentData.IncludeArchived);
+            SyvetiaDataManager.GetAvailableProjects(documentData?.IncludeArchived);
         }
 
         protected override void Dispose(bool disposing)

@@ -84,13 +84,12 @@ namespace BrileDor
                 var selectedFoundAndSelected = false;
                 if (selectedProjectIds.Any())
                 {
-                    // Only the first listed project whose id is stored gets selected. Setting
-                    // SelectedItem raises SelectedIndexChanged, which rewrites the document's ids
-                    // from the list selection.
-                    var item = projectList.Items.Cast<BasicReferenceModel<int>>().FirstOrDefault(x => selectedProjectIds.Contains(x.Id));
-                    if (item != null)
+                    // Every listed project whose id is stored gets selected. Each selection raises
+                    // SelectedIndexChanged, which rewrites the document's ids from the list
+                    // selection, so the last one leaves all of them stored.
+                    foreach (var item in projectList.Items.Cast<BasicReferenceModel<int>>().Where(x => selectedProjectIds.Contains(x.Id)).ToList())
                     {
-                        projectList.SelectedItem = item;
+                        projectList.SelectedItems.Add(item);
                         selectedFoundAndSelected = true;
                     }
                 }

@@ -784,12 +784,14 @@ namespace BrileDor
         }
 
         /// <summary>
-        /// Filters by the selected category's KPI. A selection that matches no FilterType
-        /// description keeps only the KPI filter.
+        /// Filters by the selected category and its KPI. A selection that matches no FilterType
+        /// description keeps only the category filter.
         /// </summary>
         private void widgetTypeFilter_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var kpiFiltered = _widgetConfigs.Where(x => x.Kpi == GetSelectedKpi());
+            var selectedKpi = GetSelectedKpi();
+            var selectedCategory = widgetCategoriesContainer.Controls.OfType<RadioButton>().FirstOrDefault(x => x.Checked)?.Tag as WidgetCategoryModel;
+            var kpiFiltered = _widgetConfigs.Where(x => x.Kpi == selectedKpi && x.WidgetCategory == selectedCategory?.WidgetCategory);
             var value = (sender as ComboBox)?.SelectedItem as string;
             IEnumerable<WidgetModel> filtered = kpiFiltered;
 
@@ -940,10 +942,13 @@ namespace BrileDor
                           || MessageBox.Show("The table you are inserting is very large and will only fit on an A3 page. This should not affect the remainder of your document, but you may have trouble printing unless you have support for A3 paper. Are you sure this is what you want?",
                                  "Large table detected", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes;
 
-                    // Declining either prompt removes the placeholder from the document.
+                    // Declining either prompt removes the placeholder from the document and adds no
+                    // widget to the document data.
                     if (!userSaysYes)
                     {
                         this.InvokeIfRequired(() => WidgetManager.Value.RemoveWidget(widgetId));
+                        this.InvokeIfRequired(ShowWidgetListPanel);
+                        return;
                     }
                     else
                     {

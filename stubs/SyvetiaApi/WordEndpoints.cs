@@ -171,7 +171,10 @@ namespace SyvetiaApi
             return (request.Limit > 0 ? items.Take(request.Limit.Value) : items).ToList();
         }
 
-        /// <summary>A TableWidgetResponse with one bordered table: a bold header row and one row per item.</summary>
+        /// <summary>
+        /// A TableWidgetResponse with one bordered table: a bold header row and one row per item. A table of more than 10
+        /// columns fits only an A3 page.
+        /// </summary>
         public static object Table(string title, string footer, IEnumerable<string> header, IEnumerable<IEnumerable<string>> rows)
         {
             const int allBorders = 63;
@@ -187,7 +190,7 @@ namespace SyvetiaApi
                         Borders = allBorders,
                         BorderColour = "999999",
                         ForceLandscape = false,
-                        ForceA3PageSize = false,
+                        ForceA3PageSize = header.Count() > 10,
                         Rows = new[] { headerRow }.Concat(rows.Select(row => new { IsHeader = false, Borders = allBorders, BorderColour = "999999", Cells = row.Select(text => Cell(text, false)).ToList() })).ToList()
                     }
                 }

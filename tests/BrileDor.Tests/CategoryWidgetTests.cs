@@ -35,9 +35,22 @@ namespace BrileDor.Tests
             return addin.TableOf(addin.Data.Widgets.Last().Id).Skip(1).Select(row => string.Join(" | ", columns.Select(column => row[column])));
         }
 
-        private static WordAddin StartConnected()
+        /// <summary>The HSE event list's optional columns checklist, once its panel shows.</summary>
+        private static CheckedListBox OptionalColumns(WidgetConfigurationPanel panel)
         {
-            var addin = new WordAddin(WordAddin.WriteDocument("Report"));
+            return WordAddin.FieldOf<CheckedListBox>(Panel<WidgetIncidentOptions>(panel, "incidentOptionsPanel"), "optionalPropertiesCheckedListBox");
+        }
+
+        /// <summary>A click on an unselected row of the checklist: it is checked and becomes the selected row.</summary>
+        private static void ClickToCheck(CheckedListBox checkList, int index)
+        {
+            checkList.SetItemChecked(index, true);
+            checkList.SelectedIndex = index;
+        }
+
+        private static WordAddin StartConnected(string file = null)
+        {
+            var addin = new WordAddin(file ?? WordAddin.WriteDocument("Report"));
             addin.Connect();
             addin.Select(0, collapsed: true);
             return addin;
@@ -65,6 +78,28 @@ namespace BrileDor.Tests
         }
 
         [Fact]
+        public void Audits_AccreditationReport_WithProjectsWithoutAudits_OpensForEditingWhenReopened()
+        {
+            var file = WordAddin.WriteDocument("Report");
+            using (var addin = StartConnected(file))
+            {
+                addin.InsertWidget("HSE", "Company Accreditation Report", panel =>
+                    WordAddin.FieldOf<CheckBox>(Panel<WidgetAuditOptions>(panel, "auditOptionsPanel"), "includeProjectsWithoutAuditsCheckBox").Checked = true);
+                addin.Save();
+            }
+
+            using (var addin = StartConnected(file))
+            {
+                addin.Select(addin.Document.Tables[1].Range.Start);
+                addin.WaitFor(() => addin.ConfigurationPanel.IsEditingExistingWidget);
+                Assert.Empty(addin.Messages);
+                var audits = Panel<WidgetAuditOptions>(addin.ConfigurationPanel, "auditOptionsPanel");
+                Assert.True(WordAddin.FieldOf<CheckBox>(audits, "includeProjectsWithoutAuditsCheckBox").Checked);
+                Assert.False(audits.Controls.Find("Limit", true).Single().Enabled);
+            }
+        }
+
+        [Fact]
         public void Incidents_SummaryList_OfOneCompany_Closed()
         {
             using (var addin = StartConnected())
@@ -80,6 +115,45 @@ namespace BrileDor.Tests
                 });
 
                 Assert.Equal(new[] { "14/06/2026 | Coastal Groundworks Ltd | Event 10", "22/09/2026 | Coastal Groundworks Ltd | Event 17" }, Rows(addin, 0, 3, 5));
+            }
+        }
+
+        [Fact]
+        public void Incidents_SummaryList_UncheckingTheSelectedOptionalColumn_LeavesItOut()
+        {
+            using (var addin = StartConnected())
+            {
+                addin.InsertWidget("HSE", "HSE Event Summary List", panel =>
+                {
+                    var optional = OptionalColumns(panel);
+                    ClickToCheck(optional, 0);
+                    ClickToCheck(optional, 1);
+                    optional.SetItemChecked(1, false); // the space key on the selected row
+                });
+
+                var header = addin.TableOf(addin.Data.Widgets.Single().Id)[0];
+                Assert.Equal("Agency Name", header.Last());
+                Assert.DoesNotContain("Conclusions", header);
+            }
+        }
+
+        [Fact]
+        public void Incidents_SummaryList_OnlyFittingA3_IsNotAddedToTheReportWhenDeclined()
+        {
+            using (var addin = StartConnected())
+            {
+                addin.InsertWidget("HSE", "HSE Event Summary List", panel =>
+                {
+                    var optional = OptionalColumns(panel);
+                    for (var index = 0; index < optional.Items.Count; index++)
+                    {
+                        ClickToCheck(optional, index);
+                    }
+                });
+
+                Assert.Contains("A3", Assert.Single(addin.Messages));
+                Assert.Empty(addin.Data.Widgets);
+                Assert.Equal(0, addin.Document.Tables.Count);
             }
         }
 
@@ -175,6 +249,10 @@ namespace BrileDor.Tests
 
                 Assert.Equal(new[] { "North Road Primary School | 3", "Canal Street Car Park | 2", "Riverside Apartments | 2", "City Library Extension | 1",
                     "Station Quarter Offices | 1" }, Rows(addin, 0, 1));
+
+                addin.Select(addin.Document.Tables[1].Range.Start);
+                addin.WaitFor(() => addin.ConfigurationPanel.IsEditingExistingWidget);
+                Assert.Equal("Top 5", Panel<WidgetGeneralOptions>(addin.ConfigurationPanel, "generalOptionsPanel").Controls.Find("Limit", true).Single().Text);
             }
         }
 
@@ -215,6 +293,26 @@ namespace BrileDor.Tests
                 addin.ClickInsertOrRefresh();
                 addin.WaitFor(() => addin.Data.Widgets.Any());
                 Assert.Equal(new[] { "Frame 4 | 100%", "Groundworks 1 | 100%", "Frame 2 | 100%", "Envelope 3 | 25%" }, Rows(addin, 0, 3));
+            }
+        }
+
+        [Fact]
+        public void SingleProjectWidget_StoredWithAllProjects_OpensWithNoProjectChosen()
+        {
+            using (var addin = StartConnected())
+            {
+                addin.Data.ProjectIds = new List<int> { 101 };
+                addin.InsertWidget("Time", "Task List");
+                // as a report keeps it from when the widget took several projects: customised to all projects
+                var stored = addin.Data.Widgets.Single();
+                stored.UseDefaultProject = false;
+                stored.ProjectIds = new List<int>();
+
+                addin.Select(addin.Document.Tables[1].Range.Start);
+                addin.WaitFor(() => addin.ConfigurationPanel.IsEditingExistingWidget);
+                var projects = WordAddin.FieldOf<ListBox>(Panel<WidgetConfigurationDefaultOptions>(addin.ConfigurationPanel, "defaultOptionsPanel"), "projectListBox");
+                Assert.Equal(SelectionMode.One, projects.SelectionMode);
+                Assert.Empty(projects.SelectedItems);
             }
         }
     }

@@ -1,4 +1,8 @@
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using AddinExpress.MSO;
 using BrileDor.Infrastructure;
 using Syvetia.Office.Common.Data;
@@ -45,6 +49,36 @@ namespace BrileDor.Tests
                 Assert.False(addin.Get<ADXRibbonGroup>("SettingsRibbonGroup").Visible);
                 Assert.False(addin.Get<ADXRibbonGroup>("AdminRibbonGroup").Visible);
                 Assert.Empty(addin.Messages);
+            }
+        }
+
+        [Fact]
+        public void Connect_SelectsEveryProjectTheReportHolds_AndKeepsThemAll()
+        {
+            using (var addin = new WordAddin(WordAddin.WriteDocument("Monthly report")))
+            {
+                addin.Data.ProjectIds = new List<int> { 101, 102 };
+                addin.Connect();
+                Assert.Equal(new[] { 101, 102 }, addin.Data.ProjectIds.OrderBy(id => id));
+                Assert.Equal(2, WordAddin.FieldOf<ListBox>(addin.Pane<ProjectSelectorTaskPane>("projectSelectorTaskPane"), "projectList").SelectedItems.Count);
+            }
+        }
+
+        [Fact]
+        public void Connect_ToAReportWhoseDataIsMissing_ShowsTheGroupsWithNoDates()
+        {
+            var file = WordAddin.WriteDocument("Monthly report");
+            File.WriteAllText(file, File.ReadAllText(file).Replace("</document>", "<property name=\"SyvetiaReport\" type=\"boolean\">true</property></document>"));
+            using (var addin = new WordAddin(file))
+            {
+                // Connect as WordAddin.Connect does, without waiting for the data loads that need the report's data.
+                WordAddin.ClearUserData();
+                typeof(WordAddin).GetField("_signIn", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(addin, ("test.user@example.com", "Password1!"));
+                addin.Click("ConnectToSyvetiaButton");
+                addin.WaitFor(() => addin.Get<ADXRibbonLabel>("connectionStatus").Caption == "Connected");
+                addin.Pump(300);
+                Assert.Equal("Dates: Not Set", addin.Get<ADXRibbonLabel>("selectedDatesLabel").Caption);
+                Assert.True(addin.Get<ADXRibbonGroup>("AdminRibbonGroup").Visible);
             }
         }
     }

@@ -28,6 +28,11 @@ namespace BrileDor.Tests
             return WordAddin.FieldOf<ComboBox>(WordAddin.FieldOf<WidgetRiskAndOpportunityOptions>(panel, "riskAndOpportunityOptionsPanel"), "widgetRiskAndOpportunityTypeComboBox");
         }
 
+        private static ComboBox StatusComboBox(WidgetConfigurationPanel panel)
+        {
+            return WordAddin.FieldOf<ComboBox>(WordAddin.FieldOf<WidgetRiskAndOpportunityOptions>(panel, "riskAndOpportunityOptionsPanel"), "statusComboBox");
+        }
+
         [Fact]
         public void InsertTableAndChart_RefreshTheSelectedOneWithOtherOptions_AndRefreshReportWithNewDates()
         {
@@ -70,6 +75,22 @@ namespace BrileDor.Tests
                 Assert.Contains("End", addin.Document.ParagraphTexts);
                 Assert.DoesNotContain(addin.Document.ParagraphTexts, text => text.StartsWith("Loading"));
                 Assert.Empty(addin.Messages);
+            }
+        }
+
+        [Fact]
+        public void TheAllStatus_ListsClosedOutItems_AndStaysChosenWhenTheWidgetIsEdited()
+        {
+            using (var addin = new WordAddin(WordAddin.WriteDocument("Monthly report")))
+            {
+                addin.Connect();
+                addin.Select(0, collapsed: true);
+                addin.InsertWidget(Category, DetailsList, panel => WordAddin.Choose(StatusComboBox(panel), "All"));
+                Assert.Contains("Closed Out", addin.TableOf(addin.Data.Widgets.Single().Id).Select(row => row[3]));
+
+                addin.Select(addin.Document.Tables[1].Range.Start);
+                addin.WaitFor(() => addin.ConfigurationPanel.IsEditingExistingWidget);
+                Assert.Equal("All", StatusComboBox(addin.ConfigurationPanel).Text);
             }
         }
 

@@ -22,7 +22,9 @@ namespace BrileDor.Controls
 
         protected void SetupCustomConfigurationOptions<T>(TableLayoutPanel tableLayoutPanel, List<CustomConfigurationOption> customOptions) where T : IWidgetData
         {
-            // Cleared first so that a repeated call rebuilds the rows instead of adding to them.
+            // Cleared first so that a repeated call rebuilds the rows instead of adding to them. The
+            // old labels and combo boxes are disposed, since Clear only removes them.
+            tableLayoutPanel.Controls.Cast<Control>().ToList().ForEach(x => x.Dispose());
             tableLayoutPanel.Controls.Clear();
             tableLayoutPanel.RowStyles.Clear();
             tableLayoutPanel.RowCount = 0;
@@ -156,6 +158,7 @@ namespace BrileDor.Controls
 
         protected void SetupCustomConfigurationOptions<T>(Panel panel, List<CustomConfigurationOption> customOptions) where T : IWidgetData
         {
+            panel.Controls.Cast<Control>().ToList().ForEach(x => x.Dispose());
             panel.Controls.Clear();
 
             // A null list leaves Visible unchanged, while an empty list still shows the empty

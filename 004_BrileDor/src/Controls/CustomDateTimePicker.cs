@@ -38,6 +38,9 @@ namespace BrileDor.Controls
                 }
                 else
                 {
+                    // Leaving the empty state is a change even when the base already holds the date,
+                    // which raises no base event.
+                    var raiseChange = _noValue && base.Value == value.Value.Date;
                     _noValue = false;
                     if (base.CustomFormat == " ")
                     {
@@ -45,6 +48,10 @@ namespace BrileDor.Controls
                     }
 
                     base.Value = value.Value.Date;
+                    if (raiseChange)
+                    {
+                        ValueChanged?.Invoke(this, new EventArgs());
+                    }
                 }
             }
         }
@@ -63,7 +70,12 @@ namespace BrileDor.Controls
             }
             set
             {
-                base.CustomFormat = value;
+                // Kept for when a date is shown; while empty the box stays blank.
+                _savedCustomFormat = value;
+                if (!_noValue)
+                {
+                    base.CustomFormat = value;
+                }
             }
         }
 
@@ -73,7 +85,8 @@ namespace BrileDor.Controls
         {
             _noValue = true;
             _savedCustomFormat = "ddd, dd MMM yyyy";
-            base.CustomFormat = _savedCustomFormat;
+            // Starts empty, so the box is blank until a date is set or picked.
+            base.CustomFormat = " ";
 
             // Routing the base event through OnValueChanged lets a date the user picks end the
             // empty state before subscribers hear of it.

@@ -178,10 +178,12 @@ namespace BrileDor.Controls
                 if (_currentWidgetData.UseDefaultProject)
                     return;
 
-                // A custom choice with no ids means All Projects.
+                // A custom choice with no ids means All Projects. That row exists only in
+                // multi-select mode; in single-select mode no project is selected.
                 if (!_currentWidgetData.ProjectIds.Any())
                 {
-                    projectListBox.SelectedIndex = ProjectSelectionAllProjects;
+                    if (!projectListBox.SelectionMode.Equals(SelectionMode.One))
+                        projectListBox.SelectedIndex = ProjectSelectionAllProjects;
                     return;
                 }
 

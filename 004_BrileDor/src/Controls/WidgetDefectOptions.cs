@@ -29,6 +29,8 @@ namespace BrileDor.Controls
 
 		private List<int> _selectedProjectIds;
 		private BasicReferenceModel<int> _licenceCompany;
+		// Numbers the company requests, so that only the latest one fills the list.
+		private int _companiesRequestNumber;
 
 		private TableLayoutPanel defectOptionsLayoutTable;
 		private ComboBox defectAssignedToCompanyComboBox;
@@ -153,6 +155,7 @@ namespace BrileDor.Controls
 			});
 
 			var documentData = DocumentDataManager.Value.GetActiveDocumentData();
+			var requestNumber = ++_companiesRequestNumber;
 			
 			try
 			{
@@ -161,6 +164,7 @@ namespace BrileDor.Controls
 					ProjectIds = _selectedProjectIds, 
 					IncludeArchived = documentData.IncludeArchived
 				});
+				if (requestNumber != _companiesRequestNumber) return;
 				
 				var companiesWithDefects = companies;
 				

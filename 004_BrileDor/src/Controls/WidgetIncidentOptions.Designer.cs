@@ -201,6 +201,7 @@ namespace BrileDor.Controls
             this.optionalPropertiesCheckedListBox.Size = new System.Drawing.Size(350, 96);
             this.optionalPropertiesCheckedListBox.TabIndex = 5;
             this.optionalPropertiesCheckedListBox.SelectedIndexChanged += new System.EventHandler(this.optionalPropertiesCheckedListBox_SelectedIndexChanged);
+            this.optionalPropertiesCheckedListBox.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.optionalPropertiesCheckedListBox_ItemCheck);
             // 
             // howToSelectMultipleToolTip
             // 

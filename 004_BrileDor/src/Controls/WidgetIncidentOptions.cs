@@ -41,6 +41,8 @@ namespace BrileDor.Controls
         private BasicReferenceModel<int> _licenceCompany;
         private bool _suppressCompanyChangedEvent;
         private bool _suppressCategoryChangedEvent;
+        // Numbers the filter requests; Reset and each new request make older answers stale.
+        private int _filtersRequestNumber;
         public WidgetIncidentOptions()
         {
             InitializeComponent();
@@ -106,6 +108,7 @@ namespace BrileDor.Controls
         public void Reset()
         {
             Visible = false;
+            _filtersRequestNumber++;
             customConfigurationPanel.Visible = false;
             widgetConfigurationIncidentStatusComboBox.Items.Clear();
             widgetConfigurationIncidentStatusComboBox.Text = "Select status";
@@ -168,6 +171,7 @@ namespace BrileDor.Controls
             });
 
             var documentData = DocumentDataManager.Value.GetActiveDocumentData();
+            var requestNumber = ++_filtersRequestNumber;
 
             try
             {
@@ -181,6 +185,7 @@ namespace BrileDor.Controls
 
                 var response = await apiClient.GetIncidentWidgetFilters(request);
                 var incidentFilters = response;
+                if (requestNumber != _filtersRequestNumber) { return; }
                 this.InvokeIfRequired(() =>
                 {
                     UpdateIncidentCategoriesListBox(incidentFilters.Categories);
@@ -252,7 +257,9 @@ namespace BrileDor.Controls
                 if (companies.Any())
                 {
                     widgetConfigurationIncidentCompaniesListBox.Items.Add(new { Name = "All companies", Id = (string)null });
-                    var data = (IncidentWidgetData) CurrentWidgetData;
+                    // The activity summary types may carry other widget data, which restores no
+                    // company choice.
+                    var data = CurrentWidgetData as IncidentWidgetData;
                     if (licenceCompany != null)
                     {
                         // The string-typed model keeps this row apart from the int-typed companies
@@ -262,7 +269,7 @@ namespace BrileDor.Controls
                         widgetConfigurationIncidentCompaniesListBox.Items.Add(excludeLicenceCompany);
                         // ExcludeLicenceCompany is compared with true so that a missing value does
                         // not select the row.
-                        if (data.ExcludeLicenceCompany == true)
+                        if (data?.ExcludeLicenceCompany == true)
                         {
                             widgetConfigurationIncidentCompaniesListBox.SelectedItem = excludeLicenceCompany;
                         }
@@ -271,7 +278,7 @@ namespace BrileDor.Controls
                     {
                         widgetConfigurationIncidentCompaniesListBox.Items.Add(company);
                         // A null SubcontractorIds pre-selects no company.
-                        if (data.SubcontractorIds?.Contains(company.Id) ?? false)
+                        if (data?.SubcontractorIds?.Contains(company.Id) ?? false)
                         {
                             widgetConfigurationIncidentCompaniesListBox.SelectedItems.Add(company);
                         }
@@ -352,7 +359,7 @@ namespace BrileDor.Controls
                 }
                 else
                 {
-                    widgetConfigurationIncidentCategoriesListBox.Text = "No categories available";
+                    widgetConfigurationIncidentCategoriesListBox.Items.Add(new { Name = "No categories available", Id = (string)null });
                 }
             }
             finally
@@ -446,6 +453,16 @@ namespace BrileDor.Controls
             // The whole checked set is rebuilt on each change, so unchecking every item stores an
             // empty list.
             widgetData.OptionalProperties = checkedListBox.CheckedItems.Cast<string>().Select(x => x.GetEnumValueFromDescription<HseEventSummaryListWidgetOptionalData>().ToString()).ToList();
+        }
+
+        private void optionalPropertiesCheckedListBox_ItemCheck(object sender, ItemCheckEventArgs e)
+        {
+            if (!(sender is CheckedListBox checkedListBox) || !(CurrentWidgetData is IncidentWidgetData widgetData)) { return; }
+            // Checking the selected row (a click on it or the space key) raises ItemCheck but no
+            // SelectedIndexChanged. ItemCheck comes before the state changes, so that row counts
+            // with its new state.
+            widgetData.OptionalProperties = checkedListBox.Items.Cast<string>().Where((x, i) => i == e.Index ? e.NewValue == CheckState.Checked : checkedListBox.GetItemChecked(i))
+                .Select(x => x.GetEnumValueFromDescription<HseEventSummaryListWidgetOptionalData>().ToString()).ToList();
         }
 
         #endregion

@@ -219,11 +219,9 @@ namespace BrileDor.Controls
             var selectedStatus = selectedItem != null ? (RiskAcceptedStatus?)selectedItem.Id : null;
 
             var riskAndOpportunityWidgetData = (RiskAndOpportunityWidgetData)CurrentWidgetData;
-            // RiskAcceptedStatus.Null and an empty selection are both stored as null, so this list
-            // never writes the Null member.
-            riskAndOpportunityWidgetData.Status = selectedStatus.HasValue && !selectedStatus.Value.Equals(RiskAcceptedStatus.Null)
-                ? selectedStatus
-                : null;
+            // "All" is stored as RiskAcceptedStatus.Null, so reopening shows it again; only an empty
+            // selection is stored as null.
+            riskAndOpportunityWidgetData.Status = selectedStatus;
         }
     }
 }
