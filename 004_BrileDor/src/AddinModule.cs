@@ -999,7 +999,7 @@ namespace BrileDor
             // user is connected.
             var doAsyncRefresh = currentBitmap != updatedBitmap;
             
-            includeArchivedProjectsButton.Glyph = (documentData?.IncludeArchived).GetValueOrDefault() ? Resources.icon_archive_blue_x64 : Resources.icon_archive_grey_x64;
+            includeArchivedProjectsButton.Glyph = updatedBitmap;
 
             if (AuthenticationManager.Status != ConnectionStatus.Connected || !doAsyncRefresh) return;
             

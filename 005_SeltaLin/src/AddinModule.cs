@@ -833,14 +833,18 @@ namespace SeltaLin
 
         private void CheckLastSyncDetails(SupportingDataModel supportingData, Syvetia.MsProject.Data.DocumentData documentData, MSProject.Project project)
         {
+            // No supporting data (not loaded yet, or its fetch failed): nothing to warn about.
+            if (supportingData == null)
+                return;
+
             var isOriginalSnapshot = uxOriginalProgramSnapshot.Pressed;
             // The snapshot and the monthly program each keep their own last-sync date, user and
             // path. The checkbox decides which set is compared.
-            var lastSyncDate = isOriginalSnapshot ? supportingData?.LastOriginalSnapshotDate : supportingData?.LastSyncDate;
-            var lastSyncedBy = isOriginalSnapshot ? supportingData?.LastOriginalSnapshotBy : supportingData?.LastSyncedBy;
-            var lastSyncFilePath = isOriginalSnapshot ? supportingData?.LastOriginalSnapshotFilePath : supportingData?.LastSyncFilePath;
+            var lastSyncDate = isOriginalSnapshot ? supportingData.LastOriginalSnapshotDate : supportingData.LastSyncDate;
+            var lastSyncedBy = isOriginalSnapshot ? supportingData.LastOriginalSnapshotBy : supportingData.LastSyncedBy;
+            var lastSyncFilePath = isOriginalSnapshot ? supportingData.LastOriginalSnapshotFilePath : supportingData.LastSyncFilePath;
 
-            // Never synced before, or no supporting data, so there is nothing to warn about.
+            // Never synced before, so there is nothing to warn about.
             if (!lastSyncDate.HasValue)
                 return;
 
