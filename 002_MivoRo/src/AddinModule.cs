@@ -225,7 +225,8 @@ namespace MivoRo
             var isSuperUser = _tempData.ContainsKey("SuperUser") && (bool)_tempData["SuperUser"];
 
             // UserDataChanged stores null when the user has neither super-user rights nor multiple
-            // licences. That becomes an empty list, so the dropdown below is left untouched.
+            // licences, and on disconnect. That becomes an empty list, which hides the dropdown, so
+            // an earlier user's licences are not offered.
             var licences = _tempData.ContainsKey("Licences") && _tempData["Licences"] != null
                 ? (IEnumerable<LicenceReferenceModel>)_tempData["Licences"]
                 : new List<LicenceReferenceModel>();
@@ -263,6 +264,12 @@ namespace MivoRo
                 }
 
                 licenceDropDown.Visible = true;
+                ShowAdminRibbonGroup();
+            }
+            else
+            {
+                licenceDropDown.Visible = false;
+                HideAdminRibbonGroup();
             }
         }
 
@@ -386,7 +393,9 @@ namespace MivoRo
 
         private void ShowAdminRibbonGroup()
         {
-            AdminRibbonGroup.Visible = true;
+            // The group holds only the licence drop-down, so it shows only while the drop-down
+            // offers licences.
+            AdminRibbonGroup.Visible = licenceDropDown.Visible;
         }
 
         #endregion Request handlers

@@ -242,37 +242,51 @@ namespace MivoRo {
 
             // Check for valid selection
             Range selectedRange = ((AddinModule)this.AddinModule).ExcelApp.Selection as Range;
-            // A non-cell selection, such as a chart, casts to null, and the counts fall back to 0
-            // so the size check below rejects it.
-            int numRows = selectedRange?.Rows?.Count ?? 0;
-            int numColumns = selectedRange?.Columns?.Count ?? 0;
+            Range cells = null;
+            try {
+                // A non-cell selection, such as a chart, casts to null, and the counts fall back to 0
+                // so the size check below rejects it.
+                int numRows = selectedRange?.Rows?.Count ?? 0;
+                int numColumns = selectedRange?.Columns?.Count ?? 0;
 
-            // A selection with several areas is rejected before anything is read, because the Rows
-            // and Columns counts only describe the first area.
-            if (selectedRange?.Areas?.Count > 1) {
-                MessageBox.Show("Multiple selected areas are not supported. Please select a single range of cells to continue.", "Invalid Cell Selection", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                return;
+                // A selection with several areas is rejected before anything is read, because the Rows
+                // and Columns counts only describe the first area.
+                if (selectedRange?.Areas?.Count > 1) {
+                    MessageBox.Show("Multiple selected areas are not supported. Please select a single range of cells to continue.", "Invalid Cell Selection", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+
+                // Anything smaller than 2x2 cannot hold both a header row and a header column
+                // alongside at least one value.
+                if (numRows < 2 || numColumns < 2) {
+                    MessageBox.Show("Please include column and row headers in your selection.", "Invalid Cell Selection", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+
+                // Update UI to reflect in progress sync
+                this.syncNowButton.Enabled = false;
+                this.syncNowButton.Text = @"Syncing...";
+
+                // Equals on the nullable compares the boxed enum value. A data type that matches
+                // neither branch leaves the button disabled and showing "Syncing...", because only the
+                // update methods restore it.
+                cells = selectedRange.Cells;
+                if (this._dataType.Equals(DataType.ConsultantInspectionActions)) {
+                    await this.UpdateConsultantInspectionsActionsAsync(this._projectId.Value, this._asAtDate.Value, numRows, numColumns, cells);
+                }
+                else if (this._dataType.Equals(DataType.ConsultantInspectionSiteReports)) {
+                    await this.UpdateConsultantInspectionsSiteReportsAsync(this._projectId.Value, this._asAtDate.Value, numRows, numColumns, cells);
+                }
             }
-
-            // Anything smaller than 2x2 cannot hold both a header row and a header column
-            // alongside at least one value.
-            if (numRows < 2 || numColumns < 2) {
-                MessageBox.Show("Please include column and row headers in your selection.", "Invalid Cell Selection", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                return;
-            }
-
-            // Update UI to reflect in progress sync
-            this.syncNowButton.Enabled = false;
-            this.syncNowButton.Text = @"Syncing...";
-
-            // Equals on the nullable compares the boxed enum value. A data type that matches
-            // neither branch leaves the button disabled and showing "Syncing...", because only the
-            // update methods restore it.
-            if (this._dataType.Equals(DataType.ConsultantInspectionActions)) {
-                await this.UpdateConsultantInspectionsActionsAsync(this._projectId.Value, this._asAtDate.Value, numRows, numColumns, selectedRange.Cells);
-            }
-            else if (this._dataType.Equals(DataType.ConsultantInspectionSiteReports)) {
-                await this.UpdateConsultantInspectionsSiteReportsAsync(this._projectId.Value, this._asAtDate.Value, numRows, numColumns, selectedRange.Cells);
+            finally {
+                // The selection and its cells are released once the sync has read them, as
+                // GetCurrentSelection does.
+                if (cells != null && System.Runtime.InteropServices.Marshal.IsComObject(cells)) {
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(cells);
+                }
+                if (selectedRange != null && System.Runtime.InteropServices.Marshal.IsComObject(selectedRange)) {
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(selectedRange);
+                }
             }
         }
 

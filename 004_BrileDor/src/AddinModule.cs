@@ -497,7 +497,8 @@ namespace BrileDor
         private void ProcessNewUserData()
         {
             // A missing key and a null value both become an empty list, so the drop-down is only
-            // repopulated when at least one licence came back.
+            // repopulated when at least one licence came back, and is otherwise hidden so that an
+            // earlier user's licences are not offered.
             var licences = _tempData.ContainsKey("Licences") && _tempData["Licences"] != null ? (IEnumerable<LicenceReferenceModel>)_tempData["Licences"] : new List<LicenceReferenceModel>();
 
             var userData = UserDataManager.GetUserData();
@@ -540,6 +541,12 @@ namespace BrileDor
 
                 // and show
                 licenceDropDown.Visible = true;
+                ShowAdminRibbonGroup();
+            }
+            else
+            {
+                licenceDropDown.Visible = false;
+                HideAdminRibbonGroup();
             }
         }
 
@@ -763,7 +770,9 @@ namespace BrileDor
 
         private void ShowAdminRibbonGroup()
         {
-            AdminRibbonGroup.Visible = true;
+            // The group holds only the licence drop-down, so it shows only while the drop-down
+            // offers licences.
+            AdminRibbonGroup.Visible = licenceDropDown.Visible;
         }
 
         private void UpdateReportProjectLabel(string projectName = null)

@@ -1020,20 +1020,21 @@ namespace BrileDor
         #region Step 3: DPI Scaling
 
         /// <summary>
-        /// ScaleFactor must be set before ScaleChildControls uses it. The client size and
-        /// MaxPopupSize are multiplied by the factor and rounded. For example, a width of 350 at
-        /// 1.5 becomes 525.
+        /// The event gives the monitor's absolute factor, so only its change since the last event
+        /// is applied: moving back to a 100% monitor undoes it. ScaleFactor must be set before
+        /// ScaleChildControls uses it. Scale resizes the pane itself, and MaxPopupSize is multiplied
+        /// and rounded. For example, a width of 350 at 1.5 becomes 525.
         /// </summary>
         private void SyvetiaWidgetsTaskPane_ADXDPIChanged(object sender, ADXDPIChangedEventArgs e)
         {
-            ScalingHelper.Value.ScaleFactor = e.DPIFactor;
+            var change = e.DPIFactor / dpiScalingFactor;
+            ScalingHelper.Value.ScaleFactor = change;
 
             // Setup the size and resize process taking the dpi value of the monitor into account
             dpiScalingFactor = e.DPIFactor;
             
-            ClientSize = new Size((int)Math.Round(ClientSize.Width * dpiScalingFactor), (int)Math.Round(ClientSize.Height * dpiScalingFactor));
-            MaxPopupSize = (int)Math.Round(MaxPopupSize * dpiScalingFactor);
-            Scale(new SizeF(e.DPIFactor, e.DPIFactor));
+            MaxPopupSize = (int)Math.Round(MaxPopupSize * change);
+            Scale(new SizeF(change, change));
             ScalingHelper.Value.ScaleChildControls(this);
         }
 

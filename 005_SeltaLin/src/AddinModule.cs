@@ -637,18 +637,25 @@ namespace SeltaLin
 
             int updateCounter = 0;
 
-            foreach (MSProject.Task task in currentProject.Tasks)
+            try
             {
-                if (task == null)
-                    continue;
+                foreach (MSProject.Task task in currentProject.Tasks)
+                {
+                    if (task == null)
+                        continue;
 
-                if (task.GetSyvetiaPlanType() == "[not imported]")
-                    continue;
+                    if (task.GetSyvetiaPlanType() == "[not imported]")
+                        continue;
 
-                if (task.OutlineChildren.Count != 0)
-                    continue;
+                    if (task.OutlineChildren.Count != 0)
+                        continue;
 
-                updateCounter++;
+                    updateCounter++;
+                }
+            }
+            finally
+            {
+                if (Marshal.IsComObject(currentProject)) Marshal.ReleaseComObject(currentProject);
             }
 
             return updateCounter;
@@ -1073,11 +1080,24 @@ namespace SeltaLin
         /// </summary>
         private void uxOriginalProgramSnapshot_OnClick(object sender, IRibbonControl control, bool pressed)
         {
-            if (!pressed || _supportingData == null || MSProjectApp.ActiveProject == null)
+            if (!pressed || _supportingData == null)
                 return;
 
-            var data = DocumentDataManager.GetActiveDocumentData();
-            CheckLastSyncDetails(_supportingData, data, MSProjectApp.ActiveProject);
+            var project = MSProjectApp.ActiveProject;
+
+            try
+            {
+                if (project == null)
+                    return;
+
+                var data = DocumentDataManager.GetActiveDocumentData();
+                CheckLastSyncDetails(_supportingData, data, project);
+            }
+            finally
+            {
+                if (project != null)
+                    if (Marshal.IsComObject(project)) Marshal.ReleaseComObject(project);
+            }
         }
 
         #region API

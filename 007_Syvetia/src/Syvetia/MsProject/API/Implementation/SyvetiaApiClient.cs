@@ -52,6 +52,13 @@ namespace Syvetia.MsProject.API.Implementation
 
             var response = await client.ExecuteAsync<ApiResponse>(request);
 
+            // A request that gets no readable reply, such as a network error, is thrown. A reply
+            // with Success false goes back to the caller, which explains it to the user.
+            if (response.Data == null)
+            {
+                throw new ApiException(response.StatusCode, ParseErrorMessage(response.Content) ?? response.ErrorMessage, response.ErrorException);
+            }
+
             return response.Data;
         }
 
