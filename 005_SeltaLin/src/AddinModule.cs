@@ -655,7 +655,8 @@ namespace SeltaLin
             }
             finally
             {
-                if (Marshal.IsComObject(currentProject)) Marshal.ReleaseComObject(currentProject);
+                if (currentProject != null)
+                    if (Marshal.IsComObject(currentProject)) Marshal.ReleaseComObject(currentProject);
             }
 
             return updateCounter;
