@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Text.Json;
+using System.Text.Json.Serialization;
 using System.Threading.Tasks;
 using Syvetia.Office.Common.API.Models;
 using Syvetia.Office.Common.Data;
@@ -11,12 +13,6 @@ using RestSharp.Serializers;
 using RestSharp.Serializers.Json;
 using StackifyLib;
 using Unity;
-
-using JsonSerializer = System.Text.Json.JsonSerializer;
-using SystemTextJsonOptions = System.Text.Json.JsonSerializerOptions;
-using SystemTextJsonPolicy = System.Text.Json.JsonNamingPolicy;
-using SystemTextJsonConverter = System.Text.Json.Serialization.JsonStringEnumConverter;
-using SystemTextJsonNumberHandling = System.Text.Json.Serialization.JsonNumberHandling;
 
 namespace Syvetia.Office.Common.API.Implementation
 {
@@ -76,11 +72,11 @@ namespace Syvetia.Office.Common.API.Implementation
 
                 // Lets numbers arrive as JSON strings. Enums are read and written as camelCase
                 // names, and integer values are still accepted.
-                var serializerOptions = new SystemTextJsonOptions
+                var serializerOptions = new JsonSerializerOptions
                 {
-                    NumberHandling = SystemTextJsonNumberHandling.AllowReadingFromString
+                    NumberHandling = JsonNumberHandling.AllowReadingFromString
                 };
-                serializerOptions.Converters.Add(new SystemTextJsonConverter(SystemTextJsonPolicy.CamelCase, true));
+                serializerOptions.Converters.Add(new JsonStringEnumConverter(JsonNamingPolicy.CamelCase, true));
                 
                 _client = new RestClient(options, configureSerialization: s =>
                 {
