@@ -85,7 +85,7 @@ namespace Syvetia.Office.Common.Authentication
       if (isLoggedIn == true)
       {
         await CommonApiClient.IdentifyUser(null).ConfigureAwait(false);
-        await CommonApiClient.Track("Logged In", null).ConfigureAwait(false);
+        await CommonApiClient.Track(TrackingEvents.LoggedIn, null).ConfigureAwait(false);
       }
 
       return isLoggedIn;
@@ -127,7 +127,7 @@ namespace Syvetia.Office.Common.Authentication
           await ProcessUserDetails(userDetails, userData);
 
           await CommonApiClient.IdentifyUser(null);
-          await CommonApiClient.Track("Logged In", null);
+          await CommonApiClient.Track(TrackingEvents.LoggedIn, null);
 
           if (ApplicationSettings.EnableDetailedLogging)
           {
