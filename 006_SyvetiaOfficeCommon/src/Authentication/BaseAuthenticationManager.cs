@@ -47,7 +47,7 @@ namespace Syvetia.Office.Common.Authentication
       {
         if (ApplicationSettings.EnableDetailedLogging)
         {
-          StackifyLib.Logger.Queue("DEBUG", "Testing existing API token...", null);
+          StackifyLib.Logger.Queue("DEBUG", "Testing existing API token...");
         }
 
         UpdateStatus(ConnectionStatus.Connecting);
@@ -57,7 +57,7 @@ namespace Syvetia.Office.Common.Authentication
         {
           if (ApplicationSettings.EnableDetailedLogging)
           {
-            StackifyLib.Logger.Queue("DEBUG", $"... API token accepted for user {userDetails.Email}", null);
+            StackifyLib.Logger.Queue("DEBUG", $"... API token accepted for user {userDetails.Email}");
           }
 
           await ProcessUserDetails(userDetails, userData);
@@ -67,7 +67,7 @@ namespace Syvetia.Office.Common.Authentication
         {
           if (ApplicationSettings.EnableDetailedLogging)
           {
-            StackifyLib.Logger.Queue("DEBUG", "... API token not accepted", null);
+            StackifyLib.Logger.Queue("DEBUG", "... API token not accepted");
           }
         }
       }
@@ -84,8 +84,8 @@ namespace Syvetia.Office.Common.Authentication
       var isLoggedIn = await CheckConnectionStatus().ConfigureAwait(false);
       if (isLoggedIn == true)
       {
-        await CommonApiClient.IdentifyUser(null).ConfigureAwait(false);
-        await CommonApiClient.Track(TrackingEvents.LoggedIn, null).ConfigureAwait(false);
+        await CommonApiClient.IdentifyUser().ConfigureAwait(false);
+        await CommonApiClient.Track(TrackingEvents.LoggedIn).ConfigureAwait(false);
       }
 
       return isLoggedIn;
@@ -95,7 +95,7 @@ namespace Syvetia.Office.Common.Authentication
     {
       if (ApplicationSettings.EnableDetailedLogging)
       {
-        StackifyLib.Logger.Queue("DEBUG", "Connecting to Syvetia", null);
+        StackifyLib.Logger.Queue("DEBUG", "Connecting to Syvetia");
       }
 
       // Awaited without ConfigureAwait, so the login form is shown back on the caller's context.
@@ -126,12 +126,12 @@ namespace Syvetia.Office.Common.Authentication
 
           await ProcessUserDetails(userDetails, userData);
 
-          await CommonApiClient.IdentifyUser(null);
-          await CommonApiClient.Track(TrackingEvents.LoggedIn, null);
+          await CommonApiClient.IdentifyUser();
+          await CommonApiClient.Track(TrackingEvents.LoggedIn);
 
           if (ApplicationSettings.EnableDetailedLogging)
           {
-            StackifyLib.Logger.Queue("DEBUG", $"Connected to API as {userDetails.Email}", null);
+            StackifyLib.Logger.Queue("DEBUG", $"Connected to API as {userDetails.Email}");
           }
 
           return;
