@@ -31,8 +31,7 @@ namespace Syvetia.Office.Common.JsonConverters
                 default:
                     // Objects and arrays come back as a JsonElement; Clone detaches it from the
                     // parsed document.
-                    var value = JsonDocument.ParseValue(ref reader).RootElement.Clone();
-                    return value;
+                    return JsonDocument.ParseValue(ref reader).RootElement.Clone();
             }
         }
 
