@@ -16,7 +16,7 @@ namespace Syvetia.Office.Common.Authentication
         public string Email { get; set; }
 
         /// <summary>
-        /// Not set by the shown code from a Gets/sets accessor; a missing JSON field leaves it
+        /// Gets/sets if the user is a super user; a missing JSON field leaves it
         /// false.
         /// </summary>
         public bool IsSuperUser { get; set; }
