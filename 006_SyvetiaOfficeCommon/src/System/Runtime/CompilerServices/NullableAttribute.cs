@@ -4,14 +4,14 @@ namespace System.Runtime.CompilerServices
         AttributeTargets.Property | AttributeTargets.Field | AttributeTargets.Event |
         AttributeTargets.Parameter | AttributeTargets.ReturnValue | AttributeTargets.GenericParameter,
         AllowMultiple = false, Inherited = false)]
-    internal sealed partial class NullableAttribute : Attribute
+    internal sealed class NullableAttribute : Attribute
     {
         public readonly byte[] NullableFlags;
 
         /// <summary>
         /// A single flag is stored as a one-element array.
         /// </summary>
-        public NullableAttribute(byte b) => NullableFlags = new byte[] { b };
-        public NullableAttribute(byte[] b) => NullableFlags = b;
+        public NullableAttribute(byte flag) => NullableFlags = new byte[] { flag };
+        public NullableAttribute(byte[] flags) => NullableFlags = flags;
     }
 }

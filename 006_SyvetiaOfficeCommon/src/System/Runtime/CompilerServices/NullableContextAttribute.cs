@@ -2,13 +2,13 @@ namespace System.Runtime.CompilerServices
 {
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Method | AttributeTargets.Interface | AttributeTargets.Delegate,
         AllowMultiple = false, Inherited = false)]
-    internal sealed partial class NullableContextAttribute : Attribute
+    internal sealed class NullableContextAttribute : Attribute
     {
         public readonly byte Flag;
 
         /// <summary>
         /// Stores the default nullable flag for the annotated scope.
         /// </summary>
-        public NullableContextAttribute(byte b) => Flag = b;
+        public NullableContextAttribute(byte flag) => Flag = flag;
     }
 }
