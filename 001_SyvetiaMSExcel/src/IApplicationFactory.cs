@@ -11,6 +11,6 @@ namespace Syvetia.MSExcel
 	public interface IApplicationFactory
 	{
         _Application GetApplication();
-        void RegisterApplication(_Application wordApp);
+        void RegisterApplication(_Application excelApp);
 	}  
 }
