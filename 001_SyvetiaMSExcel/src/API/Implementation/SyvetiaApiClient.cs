@@ -44,11 +44,11 @@ namespace Syvetia.MSExcel.API.Implementation
 
         protected override RestRequest PrepareRequest(string relativeUrl, string accessToken = null, Method method = Method.Get)
         {
-            var parents = base.PrepareRequest(relativeUrl, accessToken, method);
+            var request = base.PrepareRequest(relativeUrl, accessToken, method);
             // Overrides whatever Accept header the base request set, so the service picks its
             // response format from the add-in's Version.
-            parents.AddOrUpdateHeader("Accept", $"application/vnd.syvetia.excelplugin.v{Version}+json");
-            return parents;
+            request.AddOrUpdateHeader("Accept", $"application/vnd.syvetia.excelplugin.v{Version}+json");
+            return request;
         }
 
         #endregion
