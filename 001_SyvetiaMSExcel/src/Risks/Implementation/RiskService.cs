@@ -266,9 +266,9 @@ namespace Syvetia.MSExcel.Risks.Implementation
 
             var worksheetType = this.MapRiskTypeToWorksheetType(type.Value);
 
-            var risksConfig = this.DocumentDataManager.LoadActiveDocumentData();
+            var documentData = this.DocumentDataManager.LoadActiveDocumentData();
             // When no document data is loaded, the result is false.
-            var configForWorksheet = risksConfig?.ConfigurationData.Find(x => x.Type == worksheetType);
+            var configForWorksheet = documentData?.ConfigurationData.Find(x => x.Type == worksheetType);
             return configForWorksheet != null;
         }
 
