@@ -604,14 +604,14 @@ namespace MivoRo
             ADXRibbonButton button = sender as ADXRibbonButton;
             if (null == button) return;
 
-            Microsoft.Office.Interop.Excel.Workbook ws = null;
+            Microsoft.Office.Interop.Excel.Workbook workbook = null;
 
             try
             {
-                ws = ExcelApp.ActiveWorkbook;
+                workbook = ExcelApp.ActiveWorkbook;
 
                 // A null ActiveWorkbook is reported as a protected-mode error.
-                if (null == ws)
+                if (null == workbook)
                 {
                     ShowProtectedModeError();
                     return;
@@ -638,9 +638,9 @@ namespace MivoRo
             }
             finally
             {
-                if (null != ws && Marshal.IsComObject(ws))
+                if (null != workbook && Marshal.IsComObject(workbook))
                 {
-                    Marshal.ReleaseComObject(ws);
+                    Marshal.ReleaseComObject(workbook);
                 }
             }
         }
@@ -650,13 +650,13 @@ namespace MivoRo
             ADXRibbonButton button = sender as ADXRibbonButton;
             if (null == button) return;
 
-            Microsoft.Office.Interop.Excel.Workbook ws = null;
+            Microsoft.Office.Interop.Excel.Workbook workbook = null;
 
             try
             {
-                ws = ExcelApp.ActiveWorkbook;
+                workbook = ExcelApp.ActiveWorkbook;
 
-                if (null == ws)
+                if (null == workbook)
                 {
                     ShowProtectedModeError();
                     return;
@@ -683,9 +683,9 @@ namespace MivoRo
             }
             finally
             {
-                if (null != ws && Marshal.IsComObject(ws))
+                if (null != workbook && Marshal.IsComObject(workbook))
                 {
-                    Marshal.ReleaseComObject(ws);
+                    Marshal.ReleaseComObject(workbook);
                 }
             }
         }
