@@ -227,7 +227,7 @@ namespace MivoRo {
             int? selectedDataType = (this.dataTypeComboBox.SelectedItem as BasicReferenceModel<int>)?.Id;
             // Combo items carry the enum value as an int Id, so it is cast back here; no selection
             // gives a null data type.
-            this._dataType = selectedDataType == null ? new DataType?() : (DataType)selectedDataType;
+            this._dataType = selectedDataType == null ? (DataType?)null : (DataType)selectedDataType;
         }
 
         private async void syncNowButton_Click(object sender, EventArgs e) {
