@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using Microsoft.Office.Interop.Word;
 
 namespace Syvetia.MSWord.Data
@@ -42,14 +44,14 @@ namespace Syvetia.MSWord.Data
         /// <summary>
         /// The handler receives the project name and the selected project ids.
         /// </summary>
-        void RegisterForSelectedProjectChanged(System.Action<string, System.Collections.Generic.List<int>> eventHandler);
-        void TriggerSelectedProjectChangeEvent(string projectName, System.Collections.Generic.List<int> projectIds);
+        void RegisterForSelectedProjectChanged(Action<string, List<int>> eventHandler);
+        void TriggerSelectedProjectChangeEvent(string projectName, List<int> projectIds);
         
         /// <summary>
         /// The handler receives the from and to dates; either may be null, meaning no limit on that
         /// side.
         /// </summary>
-        void RegisterForSelectedDatesChanged(System.Action<System.Nullable<System.DateTime>, System.Nullable<System.DateTime>> eventHandler);
-        void TriggerSelectedDatesChangeEvent(System.Nullable<System.DateTime> fromDate, System.Nullable<System.DateTime> toDate);
+        void RegisterForSelectedDatesChanged(Action<DateTime?, DateTime?> eventHandler);
+        void TriggerSelectedDatesChangeEvent(DateTime? fromDate, DateTime? toDate);
     }
 }
