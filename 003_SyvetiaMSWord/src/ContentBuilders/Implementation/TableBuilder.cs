@@ -279,7 +279,7 @@ namespace Syvetia.MSWord.ContentBuilders.Implementation
                         // column.
                         if (cell.ColSpan.HasValue && cell.ColSpan.Value > 1)
                         {
-                            tableCellProperties.GridSpan = new GridSpan() { Val = (Int32Value)cell.ColSpan.Value };
+                            tableCellProperties.GridSpan = new GridSpan() { Val = cell.ColSpan.Value };
                         }
                     }
 
