@@ -1017,7 +1017,7 @@ namespace BrileDor
 
         #endregion
 
-        #region Step 3: DPI Scaling
+        #region DPI Scaling
 
         /// <summary>
         /// The event gives the monitor's absolute factor, so only its change since the last event
