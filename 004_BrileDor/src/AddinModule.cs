@@ -15,6 +15,7 @@ using Syvetia.MSWord.API;
 using Syvetia.MSWord.Data;
 using Syvetia.MSWord.Templates;
 using Syvetia.MSWord.Widgets;
+using Syvetia.Office.Common;
 using Syvetia.Office.Common.API;
 using Syvetia.Office.Common.API.Models.Licences;
 using Syvetia.Office.Common.Authentication;
@@ -390,10 +391,10 @@ namespace BrileDor
                 // (1924) and UserDataChanged (1925). Any other id is ignored.
                 switch (e.Message)
                 {
-                    case 1924:
+                    case Messages.ConnectionStatusChangedMessage:
                         UpdateConnectionStatus();
                         break;
-                    case 1925:
+                    case Messages.UserDataChangedMessage:
                         ProcessNewUserData();
                         break;
                 }
@@ -429,7 +430,7 @@ namespace BrileDor
                 // The user-details event handler does not touch the ribbon itself. It stores its
                 // results in _tempData and posts message 1925, and AddinModule_OnSendMessage then
                 // runs ProcessNewUserData. This number must match the case in that switch.
-                SendMessage(1925);
+                SendMessage(Messages.UserDataChangedMessage);
             }
             catch (System.Exception exception)
             {
@@ -455,7 +456,7 @@ namespace BrileDor
             // Posts message 1924 so that UpdateConnectionStatus runs from
             // AddinModule_OnSendMessage rather than inside the authentication event. This number
             // must match the case in that switch.
-            SendMessage(1924);
+            SendMessage(Messages.ConnectionStatusChangedMessage);
         }
 
         private void UpdateConnectionStatus()
@@ -566,7 +567,7 @@ namespace BrileDor
                 AuthenticationManager.SetLicenceOverride(licenceId == 0 ? (int?)null : licenceId);
                 // The widgets pane is told the new licence id through message 1926, carried in the
                 // message's second parameter. Nothing is posted when no pane instance exists yet.
-                syvetiaWidgetsTaskPane.CurrentTaskPaneInstance?.ADXPostMessage((IntPtr) 1926, (IntPtr) licenceId);
+                syvetiaWidgetsTaskPane.CurrentTaskPaneInstance?.ADXPostMessage((IntPtr) Messages.LicenceChangedMessage, (IntPtr) licenceId);
                 var documentData = DocumentDataManager.GetActiveDocumentData();
                 // The three reloads run concurrently. The await rethrows the first failure, which
                 // then goes to the catch below.

@@ -18,6 +18,7 @@ using Syvetia.MSWord.Extensions;
 using Syvetia.MSWord.Models;
 using Syvetia.MSWord.Widgets;
 
+using Syvetia.Office.Common;
 using Syvetia.Office.Common.API;
 using Syvetia.Office.Common.Data;
 using Syvetia.Office.Common.DpiScaling;
@@ -877,7 +878,7 @@ namespace BrileDor
         private void SyvetiaWidgetsTaskPane_ADXPostMessageReceived(object sender, ADXPostMessageReceivedEventArgs e)
         {
             // START_TASK_PANE
-            if (e.WParam == new IntPtr(1926))
+            if (e.WParam == new IntPtr(Messages.LicenceChangedMessage))
             {
                 ShowWidgetListPanel();
             }
