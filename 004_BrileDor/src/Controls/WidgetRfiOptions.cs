@@ -57,9 +57,9 @@ namespace BrileDor.Controls
             var currentRfiOptionData = (RfiWidgetData)CurrentWidgetData;
             // When no status is saved, the enum's zero value is selected.
             var defaultRfiStatusFilter = default(RfiStatusEnum);
-            // Only widget type 66 defaults to Pending when no timeliness is saved; every other
-            // type defaults to All.
-            var defaultRfiTimelinessFilter = CurrentWidgetData.WidgetTypeId == 66
+            // Only the RfiStatus widget type defaults to Pending when no timeliness is saved; every
+            // other type defaults to All.
+            var defaultRfiTimelinessFilter = CurrentWidgetData.WidgetTypeId == (int)DashboardWidgetEnum.RfiStatus
                 ? RfiTimelinessEnum.Pending
                 : RfiTimelinessEnum.All;
 
