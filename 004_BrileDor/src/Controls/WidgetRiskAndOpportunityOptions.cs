@@ -98,7 +98,7 @@ namespace BrileDor.Controls
             var allOption = new BasicReferenceModel<int>
             {
                 Name = "All",
-                Id = 0
+                Id = (int)RiskAcceptedStatus.Null
             };
             this.statusComboBox.Items.Add(allOption);
 
@@ -110,7 +110,7 @@ namespace BrileDor.Controls
             var openOption = new BasicReferenceModel<int>
             {
                 Name = "Open",
-                Id = 1
+                Id = (int)RiskAcceptedStatus.Open
             };
             this.statusComboBox.Items.Add(openOption);
 
@@ -122,7 +122,7 @@ namespace BrileDor.Controls
             var closedOption = new BasicReferenceModel<int>
             {
                 Name = "Closed Out",
-                Id = 2
+                Id = (int)RiskAcceptedStatus.ClosedOut
             };
             this.statusComboBox.Items.Add(closedOption);
 
