@@ -42,8 +42,7 @@ namespace BrileDor.Controls
 
         private void SetupMultipleSelectTooltips()
         {
-            howToSelectMultipleToolTip.SetToolTip(projectListTooltipIcon,
-                "Press CTRL and click to select or deselect further items from the list. \nAlternatively, pressing SHIFT and clicking (or pressing SHIFT and one of the arrow keys) \nextends the selection from the previously selected item to the current item.");
+            howToSelectMultipleToolTip.SetToolTip(projectListTooltipIcon, SyvetiaWidgetsTaskPane.MultipleSelectTooltipContent);
         }
 
         public void Reset()

@@ -51,9 +51,7 @@ namespace BrileDor.Controls
 
         private void SetupMultipleSelectTooltips()
         {
-            var toolTipText = "Press CTRL and click to select or deselect further items from the list. " +
-                              "\nAlternatively, pressing SHIFT and clicking (or pressing SHIFT and one of the arrow keys) " +
-                              "\nextends the selection from the previously selected item to the current item.";
+            var toolTipText = SyvetiaWidgetsTaskPane.MultipleSelectTooltipContent;
             howToSelectMultipleToolTip.SetToolTip(widgetConfigurationIncidentCategoryTooltipIcon, toolTipText);
             howToSelectMultipleToolTip.SetToolTip(widgetConfigurationIncidentCompaniesTooltipIcon, toolTipText);
         }
