@@ -831,10 +831,10 @@ namespace BrileDor
 
         private void wordEvents_WindowSelectionChange(object sender, object target)
         {
-            var window = target as Word.Selection;
-            if (window == null) return;
+            var selection = target as Word.Selection;
+            if (selection == null) return;
 
-            var wordDoc = window.Document;
+            var wordDoc = selection.Document;
             try
             {
                 if (AuthenticationManager.Status != ConnectionStatus.Connected) return; // user is not signed in
@@ -843,7 +843,7 @@ namespace BrileDor
                 // A selection with no inline shapes, tables or child shapes is treated as plain
                 // text. The widgets pane is reset once when the previous selection was a widget,
                 // and the flag stops repeated resets on later text selections.
-                if (window.InlineShapes.Count == 0 && window.Tables.Count == 0 && !window.HasChildShapeRange)
+                if (selection.InlineShapes.Count == 0 && selection.Tables.Count == 0 && !selection.HasChildShapeRange)
                 {
                     // nothing is selected so refresh widgets if necessary
                     if (_widgetCurrentlySelected)
