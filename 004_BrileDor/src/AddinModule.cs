@@ -121,8 +121,8 @@ namespace BrileDor
             UnityContainer = UnityConfiguration.ConfigureContainer(WordApp);
 
             // configure auto mapper
-            var uprofiles = AllClasses.FromAssemblies(AppDomain.CurrentDomain.GetAssemblies()).Where(type => type != typeof(Profile) && typeof(Profile).IsAssignableFrom(type));
-            var config = new MapperConfiguration(cfg => { foreach (var type in uprofiles) cfg.AddProfile(type); });
+            var profileTypes = AllClasses.FromAssemblies(AppDomain.CurrentDomain.GetAssemblies()).Where(type => type != typeof(Profile) && typeof(Profile).IsAssignableFrom(type));
+            var config = new MapperConfiguration(cfg => { foreach (var type in profileTypes) cfg.AddProfile(type); });
             var mapper = config.CreateMapper();
             UnityContainer.RegisterInstance(mapper);
 
