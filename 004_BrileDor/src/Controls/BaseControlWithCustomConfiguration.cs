@@ -282,16 +282,16 @@ namespace BrileDor.Controls
         {
             // typeof(T) is the static type chosen by the caller's switch case, so a property
             // declared only on a more derived runtime type is not found here.
-            PropertyInfo wdType = typeof(T).GetProperty(propertyName);
+            PropertyInfo property = typeof(T).GetProperty(propertyName);
             // An option name with no matching property is ignored.
-            if (wdType == null) return;
+            if (property == null) return;
 
             // Convert.ChangeType cannot target Nullable<T>, so a nullable property is converted to
             // its underlying type, e.g. a long 5 becomes an int 5 for an int? property.
-            Type propType = Nullable.GetUnderlyingType(wdType.PropertyType) ?? wdType.PropertyType;
+            Type propType = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
             // Throws when the value cannot be converted or does not fit the target type.
             var typedValue = value != null ? Convert.ChangeType(value, propType) : null;
-            wdType.SetValue(widgetData, typedValue, null);
+            property.SetValue(widgetData, typedValue, null);
         }
     }
 }
