@@ -622,11 +622,11 @@ namespace BrileDor.Controls
 
         private void activityTrackerCategories_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var listBox = sender as ComboBox;
-            if(listBox == null || !(CurrentWidgetData is ActivityTrackerWidgetData widgetData))
+            var comboBox = sender as ComboBox;
+            if(comboBox == null || !(CurrentWidgetData is ActivityTrackerWidgetData widgetData))
                 return;
 
-            var selectedItem = listBox.SelectedItem as BasicReferenceModel<string>;
+            var selectedItem = comboBox.SelectedItem as BasicReferenceModel<string>;
             widgetData.Category = selectedItem?.Id;
         }
 
@@ -679,11 +679,11 @@ namespace BrileDor.Controls
 
         private void activityTrackerStatus_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var listBox = sender as ComboBox;
-            if(listBox == null || !(CurrentWidgetData is ActivityTrackerWidgetData widgetData))
+            var comboBox = sender as ComboBox;
+            if(comboBox == null || !(CurrentWidgetData is ActivityTrackerWidgetData widgetData))
                 return;
 
-            var selectedItem = listBox.SelectedItem as BasicReferenceModel<int>;
+            var selectedItem = comboBox.SelectedItem as BasicReferenceModel<int>;
             // A missing selection stores ActivityTrackerStatus.All rather than keeping the
             // previous value.
             if (selectedItem == null)
@@ -694,11 +694,11 @@ namespace BrileDor.Controls
 
         private void activityTrackerTimeliness_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var listBox = sender as ComboBox;
-            if(listBox == null || !(CurrentWidgetData is ActivityTrackerWidgetData widgetData))
+            var comboBox = sender as ComboBox;
+            if(comboBox == null || !(CurrentWidgetData is ActivityTrackerWidgetData widgetData))
                 return;
 
-            var selectedItem = listBox.SelectedItem as BasicReferenceModel<int>;
+            var selectedItem = comboBox.SelectedItem as BasicReferenceModel<int>;
             // A missing selection stores ActivityTrackerTimeliness.Unset rather than keeping the
             // previous value.
             if (selectedItem == null)
