@@ -401,12 +401,12 @@ namespace BrileDor.Controls
 				return;
 			}
 
-			var excludeAllCompanies= comboBox.SelectedItem as BasicReferenceModel<string>;
+			var allCompaniesExceptLicenceCompany = comboBox.SelectedItem as BasicReferenceModel<string>;
 			
 			// Both fields come from the same item, so they exclude each other. The exclude item
 			// gives true and a null id; a company gives its id and false.
-			currentData.ExcludeLicenceCompany = (excludeAllCompanies?.Id != null 
-			                                    && excludeAllCompanies?.Id == "ExcludeLicenceCompany");
+			currentData.ExcludeLicenceCompany = (allCompaniesExceptLicenceCompany?.Id != null 
+			                                    && allCompaniesExceptLicenceCompany?.Id == "ExcludeLicenceCompany");
 			currentData.AssignedToCompanyId = (comboBox.SelectedItem as BasicReferenceModel<int>)?.Id;
 		}
 
