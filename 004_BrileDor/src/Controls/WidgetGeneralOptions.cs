@@ -131,7 +131,7 @@ namespace BrileDor.Controls
       this.dashboardSummaryComboBox.Items.Clear();
       if (summaries.Any())
       {
-        var customConfigurationValue = (GeneralWidgetData)this.CurrentWidgetData;
+        var widgetData = (GeneralWidgetData)this.CurrentWidgetData;
 
         this.dashboardSummaryComboBox.Text = "Select summary";
         foreach (var summary in summaries)
@@ -139,7 +139,7 @@ namespace BrileDor.Controls
           this.dashboardSummaryComboBox.Items.Add(summary);
           // A stored choice matches only when both the dashboard id and the widget id are equal.
           // Selecting it raises SelectedIndexChanged, which writes the same ids back.
-          if (customConfigurationValue.DashboardSummaryDashboardId == summary.DashboardId && customConfigurationValue.DashboardSummaryWidgetId == summary.WidgetId)
+          if (widgetData.DashboardSummaryDashboardId == summary.DashboardId && widgetData.DashboardSummaryWidgetId == summary.WidgetId)
           {
             this.dashboardSummaryComboBox.SelectedItem = summary;
           }
@@ -160,18 +160,18 @@ namespace BrileDor.Controls
 
     private void dashboardSummaryComboBox_SelectedIndexChanged(object sender, EventArgs e)
     {
-      var selectedsummary = default(DashboardSummaryWidgetModel);
+      var selectedSummary = default(DashboardSummaryWidgetModel);
       // Clearing the list can raise this handler with no selected item. It returns without
       // touching the stored ids in that case, or when the data is not GeneralWidgetData.
-      if (this.CurrentWidgetData is not GeneralWidgetData dashboardSummarWidgetData ||
+      if (this.CurrentWidgetData is not GeneralWidgetData dashboardSummaryWidgetData ||
         sender is not ComboBox dashboardSummaryComboBox ||
-        (selectedsummary = dashboardSummaryComboBox.SelectedItem as DashboardSummaryWidgetModel) == null)
+        (selectedSummary = dashboardSummaryComboBox.SelectedItem as DashboardSummaryWidgetModel) == null)
       {
         return;
       }
 
-      dashboardSummarWidgetData.DashboardSummaryDashboardId = selectedsummary.DashboardId;
-      dashboardSummarWidgetData.DashboardSummaryWidgetId = selectedsummary.WidgetId;
+      dashboardSummaryWidgetData.DashboardSummaryDashboardId = selectedSummary.DashboardId;
+      dashboardSummaryWidgetData.DashboardSummaryWidgetId = selectedSummary.WidgetId;
     }
 
     #endregion public & virtual methods
