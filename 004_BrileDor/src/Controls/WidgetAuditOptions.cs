@@ -482,7 +482,6 @@ namespace BrileDor.Controls
             // Unchecking stores null rather than false.
             auditWidgetData.IncludeProjectsWithoutAudits = checkbox.Checked ? (bool?)true : null;
 
-            var limitComboBox = customConfigurationPanel.Controls.OfType<ComboBox>().FirstOrDefault(x => x.Name == "Limit");
             UpdateLimitProjectsDropdownStatus(!auditWidgetData.IncludeProjectsWithoutAudits.GetValueOrDefault());
         }
 

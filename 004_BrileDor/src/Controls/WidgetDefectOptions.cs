@@ -166,9 +166,7 @@ namespace BrileDor.Controls
 				});
 				if (requestNumber != _companiesRequestNumber) return;
 				
-				var companiesWithDefects = companies;
-				
-				this.InvokeIfRequired(() => UpdateDefectAssignedToCompanyComboBox(companiesWithDefects.ToList()));
+				this.InvokeIfRequired(() => UpdateDefectAssignedToCompanyComboBox(companies.ToList()));
 			}
 			catch (Exception exception)
 			{

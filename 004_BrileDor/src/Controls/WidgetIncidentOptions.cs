@@ -181,8 +181,7 @@ namespace BrileDor.Controls
                     IncludeArchived = documentData.IncludeArchived,
                 };
 
-                var response = await apiClient.GetIncidentWidgetFilters(request);
-                var incidentFilters = response;
+                var incidentFilters = await apiClient.GetIncidentWidgetFilters(request);
                 if (requestNumber != _filtersRequestNumber) { return; }
                 this.InvokeIfRequired(() =>
                 {

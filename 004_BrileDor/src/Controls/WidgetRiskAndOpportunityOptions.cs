@@ -203,9 +203,8 @@ namespace BrileDor.Controls
 
             // Limit is read through CurrentWidgetData with no cast, so this handler does not
             // depend on the risk and opportunity data type.
-            var statisticsWidgetData = CurrentWidgetData;
             var selectedItem = comboBox.SelectedItem as BasicReferenceModel<int?>;
-            statisticsWidgetData.Limit = selectedItem?.Id;
+            CurrentWidgetData.Limit = selectedItem?.Id;
         }
 
         private void statusComboBox_SelectedIndexChanged(object sender, EventArgs e)
