@@ -191,7 +191,7 @@ namespace BrileDor.Controls
             var selectedItem = comboBox.SelectedItem as BasicReferenceModel<int>;
             // Each other item's Id is the enum value it was built from, so the cast back gives the
             // chosen member.
-            riskAndOpportunityWidgetData.Type = (RiskOrOpportunityType?)(selectedItem != null ? new RiskOrOpportunityType?((RiskOrOpportunityType)selectedItem.Id) : new RiskOrOpportunityType?());
+            riskAndOpportunityWidgetData.Type = selectedItem != null ? (RiskOrOpportunityType?)selectedItem.Id : null;
         }
 
         private void limitComboBox_SelectedIndexChanged(object sender, System.EventArgs e)
