@@ -136,10 +136,7 @@ namespace BrileDor
 
             // A factor of 1 needs no rescaling. Otherwise, for example 144 DPI against the 96 DPI
             // design gives 1.5, and the refresh button image is scaled to match.
-            if (factor.Width == 1)
-            {
-            }
-            else
+            if (factor.Width != 1)
             {
                 ScalingHelper.Value.ScaleFactor = factor.Width;
                 
