@@ -80,8 +80,6 @@ namespace BrileDor.Controls
             titlePanel.Visible = true;
             editWidgetTitlePanel.Visible = false;
 
-            IsEditingExistingWidget = false;
-
             defaultOptionsPanel.Reset();
             incidentOptionsPanel.Reset();
             defectOptionsPanel.Reset();
