@@ -19,7 +19,7 @@ namespace Syvetia.MsProject.Extensions
             {
                 return default;
             }
-            return task.GetField(((_MSProject)task.Application).FieldNameToFieldConstant("Syvetia Plan Type", PjFieldType.pjTask));
+            return task.GetField(((_MSProject)task.Application).FieldNameToFieldConstant(SyvetiaConstants.SyvetiaPlanTypeFieldName, PjFieldType.pjTask));
         }
 
         public static string GetSyvetiaDelayType(this Microsoft.Office.Interop.MSProject.Task task)
@@ -28,7 +28,7 @@ namespace Syvetia.MsProject.Extensions
             {
                 return default;
             }
-            return task.GetField(((_MSProject)task.Application).FieldNameToFieldConstant("Syvetia Delay Type", PjFieldType.pjTask));
+            return task.GetField(((_MSProject)task.Application).FieldNameToFieldConstant(SyvetiaConstants.SyvetiaDelayFieldName, PjFieldType.pjTask));
         }
         public static string GetSyvetiaStatusTrackerType(this Microsoft.Office.Interop.MSProject.Task task)
         {
@@ -36,7 +36,7 @@ namespace Syvetia.MsProject.Extensions
             {
                 return default;
             }
-            return task.GetField(((_MSProject)task.Application).FieldNameToFieldConstant("Syvetia Status Tracker", PjFieldType.pjTask));
+            return task.GetField(((_MSProject)task.Application).FieldNameToFieldConstant(SyvetiaConstants.SyvetiaStatusTrackerTypeFieldName, PjFieldType.pjTask));
         }
 
         /// <summary>

@@ -198,7 +198,7 @@ namespace Syvetia.MsProject.Sync.Implementation
                         CustomFields = customFields,
                         DelayTypeId = GetReferenceTypeId(supportingData.DelayTypes, delayType),
                         StatusTrackerTypeId = GetReferenceTypeId(supportingData.StatusTrackerTypes, statusTrackerType),
-                        Operation = planType == "[not imported]" ? TaskItemOperation.Delete : TaskItemOperation.Add,
+                        Operation = planType == SyvetiaConstants.NotImported ? TaskItemOperation.Delete : TaskItemOperation.Add,
                         TaskName = task.Name,
                         LongDescription = taskWrapper.LongDescription,
                         Notes = task.Notes,
