@@ -300,7 +300,7 @@ namespace Syvetia.MsProject.Sync.Implementation
             {
                 SetProgress(40);
 
-                var calendarsToSend = new List<CalendarPendingImport>();
+                var calendarsNotPresentInData = new List<CalendarPendingImport>();
 
                 foreach (var syvetiaCalendar in calendarListToSync)
                 {
@@ -308,13 +308,13 @@ namespace Syvetia.MsProject.Sync.Implementation
                     // calendar. The comparison is exact and case-sensitive.
                     if (!syvetiaCalendar.Value.IsProjectCalendar && !syncTasks.Any(x => x.CalendarName != null && x.CalendarName.Equals(syvetiaCalendar.Value.Name)))
                     {
-                        calendarsToSend.Add(syvetiaCalendar.Value);
+                        calendarsNotPresentInData.Add(syvetiaCalendar.Value);
                     }
                 }
 
-                if (calendarsToSend.Any())
+                if (calendarsNotPresentInData.Any())
                 {
-                    foreach (var calendarNotPresentInData in calendarsToSend)
+                    foreach (var calendarNotPresentInData in calendarsNotPresentInData)
                     {
                         calendarListToSync.Remove(calendarNotPresentInData.Name);
                     }
