@@ -589,20 +589,20 @@ namespace Syvetia.MsProject.Sync.Implementation
                 PjField fieldStart = (PjField)Enum.Parse(typeof(PjField), taskBaselineStart);
                 PjField fieldFinish = (PjField)Enum.Parse(typeof(PjField), taskBaselineFinish);
 
-                string taskStart = task.GetField(fieldStart);
+                string baselineDateText = task.GetField(fieldStart);
 
                 // Project returns "NA" for an empty baseline. Those values, and any that fail to
                 // parse, stay at MinValue and become null below.
-                if (taskStart != null && taskStart != "NA")
+                if (baselineDateText != null && baselineDateText != "NA")
                 {
-                    DateTime.TryParse(taskStart, out dateStart);
+                    DateTime.TryParse(baselineDateText, out dateStart);
                 }
 
-                taskStart = task.GetField(fieldFinish);
+                baselineDateText = task.GetField(fieldFinish);
 
-                if (taskStart != null && taskStart != "NA")
+                if (baselineDateText != null && baselineDateText != "NA")
                 {
-                    DateTime.TryParse(taskStart, out dateFinish);
+                    DateTime.TryParse(baselineDateText, out dateFinish);
                 }
 
                 DateTime? baselineStartDate = dateStart <= DateTime.MinValue ? null : (DateTime?)dateStart;
@@ -672,18 +672,18 @@ namespace Syvetia.MsProject.Sync.Implementation
                 PjField fieldFinish = (PjField)Enum.Parse(typeof(PjField), taskBaselineFinish);
                 PjField fieldDuration = (PjField)Enum.Parse(typeof(PjField), taskBaselineDuration);
 
-                string taskStart = task.GetField(fieldStart);
+                string baselineDateText = task.GetField(fieldStart);
 
-                if (taskStart != null && taskStart != "NA")
+                if (baselineDateText != null && baselineDateText != "NA")
                 {
-                    DateTime.TryParse(taskStart, out dateStart);
+                    DateTime.TryParse(baselineDateText, out dateStart);
                 }
 
-                taskStart = task.GetField(fieldFinish);
+                baselineDateText = task.GetField(fieldFinish);
 
-                if (taskStart != null && taskStart != "NA")
+                if (baselineDateText != null && baselineDateText != "NA")
                 {
-                    DateTime.TryParse(taskStart, out dateFinish);
+                    DateTime.TryParse(baselineDateText, out dateFinish);
                 }
 
                 var taskDuration = task.GetField(fieldDuration);
