@@ -218,8 +218,7 @@ namespace Syvetia.MsProject.Sync.Implementation
                         taskItem.Duration = taskDuration / 8 / 60; //convert to days
                     }
 
-                    var taskBaselines = GetBaselineIdAndStartAndFinishForTask(task);
-                    taskItem.Baselines = taskBaselines;
+                    taskItem.Baselines = GetBaselineIdAndStartAndFinishForTask(task);
 
                     var taskStart = task.Start;
 
@@ -545,9 +544,7 @@ namespace Syvetia.MsProject.Sync.Implementation
                 return null;
             }
 
-            int? referenceTypeId = referenceTypes.FirstOrDefault(x => x.Name == lookupName)?.Id;
-
-            return referenceTypeId;
+            return referenceTypes.FirstOrDefault(x => x.Name == lookupName)?.Id;
         }
 
         private void TidyUp()
@@ -633,9 +630,7 @@ namespace Syvetia.MsProject.Sync.Implementation
                 }
             }
 
-            Tuple<DateTime?, DateTime?> dates = new Tuple<DateTime?, DateTime?>(earliestStartDate, latestFinishDate);
-
-            return dates;
+            return new Tuple<DateTime?, DateTime?>(earliestStartDate, latestFinishDate);
         }
 
         /// <summary>
