@@ -21,8 +21,7 @@ namespace Syvetia.MsProject.Sync.Implementation
 
         public string GetHierarchyName(string outlineNumber)
         {
-            var result = GetTaskHierarchyName(outlineNumber, _relations);
-            return result;
+            return GetTaskHierarchyName(outlineNumber, _relations);
         }
 
         /// <summary>
@@ -38,7 +37,7 @@ namespace Syvetia.MsProject.Sync.Implementation
             foreach (var parent in parents)
             {
                 relations.TryGetValue(parent, out var parentName);
-                result.Add(!string.IsNullOrEmpty(parentName) ? parentName : "null" ?? "");
+                result.Add(!string.IsNullOrEmpty(parentName) ? parentName : "null");
             }
 
             return string.Join("\\", result.ToArray());
