@@ -597,7 +597,7 @@ namespace SeltaLin
                 return true;
             }
 
-            return planType != "[not imported]";
+            return planType != SyvetiaConstants.NotImported;
         }
 
         /// <summary>
@@ -644,7 +644,7 @@ namespace SeltaLin
                     if (task == null)
                         continue;
 
-                    if (task.GetSyvetiaPlanType() == "[not imported]")
+                    if (task.GetSyvetiaPlanType() == SyvetiaConstants.NotImported)
                         continue;
 
                     if (task.OutlineChildren.Count != 0)
@@ -882,7 +882,7 @@ namespace SeltaLin
 
         private bool SetupSyvetiaDelayTypeColumn(Microsoft.Office.Interop.MSProject.Project currentProject)
         {
-            var foundCustomField = FindFieldToUse(currentProject, "Syvetia Delay Type", out var fieldAlreadyExists);
+            var foundCustomField = FindFieldToUse(currentProject, SyvetiaConstants.SyvetiaDelayFieldName, out var fieldAlreadyExists);
 
             if (foundCustomField == null)
             {
@@ -896,7 +896,7 @@ namespace SeltaLin
             // claimed field is renamed and turned into a value list.
             if (!fieldAlreadyExists)
             {
-                currentProject.Application.CustomFieldRename(_delayCustomFieldId, "Syvetia Delay Type");
+                currentProject.Application.CustomFieldRename(_delayCustomFieldId, SyvetiaConstants.SyvetiaDelayFieldName);
                 currentProject.Application.CustomFieldPropertiesEx(_delayCustomFieldId,
                     PjCustomFieldAttribute.pjFieldAttributeValueList, PjSummaryCalc.pjCalcNone, false, false, false);
             }
@@ -909,7 +909,7 @@ namespace SeltaLin
 
         private bool SetupSyvetiaPlanTypeColumn(Microsoft.Office.Interop.MSProject.Project currentProject)
         {
-            var foundCustomField = FindFieldToUse(currentProject, "Syvetia Plan Type", out var fieldAlreadyExists);
+            var foundCustomField = FindFieldToUse(currentProject, SyvetiaConstants.SyvetiaPlanTypeFieldName, out var fieldAlreadyExists);
 
             if (foundCustomField == null)
             {
@@ -921,7 +921,7 @@ namespace SeltaLin
 
             if (!fieldAlreadyExists)
             {
-                currentProject.Application.CustomFieldRename(_planTypeCustomFieldId, "Syvetia Plan Type");
+                currentProject.Application.CustomFieldRename(_planTypeCustomFieldId, SyvetiaConstants.SyvetiaPlanTypeFieldName);
                 currentProject.Application.CustomFieldPropertiesEx(_planTypeCustomFieldId, PjCustomFieldAttribute.pjFieldAttributeValueList, PjSummaryCalc.pjCalcNone, false, false, false);
             }
 
@@ -933,7 +933,7 @@ namespace SeltaLin
 
         private bool SetupSyvetiaStatusTrackerTypeColumn(Microsoft.Office.Interop.MSProject.Project currentProject)
         {
-            var foundCustomField = FindFieldToUse(currentProject, "Syvetia Status Tracker", out var fieldAlreadyExists);
+            var foundCustomField = FindFieldToUse(currentProject, SyvetiaConstants.SyvetiaStatusTrackerTypeFieldName, out var fieldAlreadyExists);
 
             if (foundCustomField == null)
             {
@@ -945,7 +945,7 @@ namespace SeltaLin
 
             if (!fieldAlreadyExists)
             {
-                currentProject.Application.CustomFieldRename(_statusTrackerTypeCustomFieldId, "Syvetia Status Tracker");
+                currentProject.Application.CustomFieldRename(_statusTrackerTypeCustomFieldId, SyvetiaConstants.SyvetiaStatusTrackerTypeFieldName);
                 currentProject.Application.CustomFieldPropertiesEx(_statusTrackerTypeCustomFieldId, PjCustomFieldAttribute.pjFieldAttributeValueList, PjSummaryCalc.pjCalcNone, false, false, false);
             }
 
@@ -996,7 +996,7 @@ namespace SeltaLin
             //
             // We need to add a value for [not imported] - 0 to the plan types list...            
             //
-            supportingData.PlanTypes.Insert(0, new Syvetia.Office.Common.API.BasicReferenceModel<int>() { Id = 0, Name = "[not imported]" });
+            supportingData.PlanTypes.Insert(0, new Syvetia.Office.Common.API.BasicReferenceModel<int>() { Id = 0, Name = SyvetiaConstants.NotImported });
 
             var existingNames = new List<string>();
 
