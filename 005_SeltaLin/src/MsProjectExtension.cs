@@ -25,7 +25,7 @@ namespace SeltaLin
         // ActiveProject can be null when no project is open; the action still runs and receives
         // null.
         if (project != null)
-          if (Marshal.IsComObject(project)) Marshal.ReleaseComObject((object)project);
+          if (Marshal.IsComObject(project)) Marshal.ReleaseComObject(project);
       }
     }
 
@@ -41,7 +41,7 @@ namespace SeltaLin
       finally
       {
         if (activeProject != null)
-          if (Marshal.IsComObject(activeProject)) Marshal.ReleaseComObject((object)activeProject);
+          if (Marshal.IsComObject(activeProject)) Marshal.ReleaseComObject(activeProject);
       }
     }
 
@@ -55,7 +55,7 @@ namespace SeltaLin
       finally
       {
         if (project != null)
-          if (Marshal.IsComObject(project)) Marshal.ReleaseComObject((object)project);
+          if (Marshal.IsComObject(project)) Marshal.ReleaseComObject(project);
       }
     }
   }
