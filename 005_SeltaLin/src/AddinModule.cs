@@ -722,15 +722,15 @@ namespace SeltaLin
         {
             fieldAlreadyExists = false;
 
-            var fieldObj = project.Application.CustomFieldGetName(field);
+            var currentFieldName = project.Application.CustomFieldGetName(field);
 
-            if (fieldObj == syvetiaFieldName)
+            if (currentFieldName == syvetiaFieldName)
             {
                 fieldAlreadyExists = true;
                 return true;
             }
 
-            if ((string.IsNullOrWhiteSpace(fieldObj)))
+            if ((string.IsNullOrWhiteSpace(currentFieldName)))
                 return true;
 
             return false;
