@@ -1237,14 +1237,14 @@ namespace SeltaLin
             {
                 var doc = DocumentDataManager.GetActiveDocumentData();
 
-                var intValue = int.Parse(selectedId);
+                var selectedProjectId = int.Parse(selectedId);
 
                 // Picking the project that is already linked does nothing, so the data is not
                 // fetched again.
-                if (doc.ProjectId == intValue)
+                if (doc.ProjectId == selectedProjectId)
                     return;
 
-                doc.ProjectId = int.Parse(selectedId);
+                doc.ProjectId = selectedProjectId;
                 doc.ProjectName = ((ADXRibbonItem)projectSelector.Items[selectedIndex]).Caption;
 
                 // The link is saved before the columns are set up. A failure during setup
