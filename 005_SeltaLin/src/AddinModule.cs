@@ -984,8 +984,7 @@ namespace SeltaLin
             // spaces.
             foreach (var item in supportingData.StatusTrackerTypes.Where(x => existingNames.All(s => string.Compare(s, x.Name.Trim(), StringComparison.OrdinalIgnoreCase) != 0)))
             {
-                var val = item.Name;
-                currentProject.Application.CustomFieldValueListAdd(_statusTrackerTypeCustomFieldId, val.Trim());
+                currentProject.Application.CustomFieldValueListAdd(_statusTrackerTypeCustomFieldId, item.Name.Trim());
             }
             
             _currentEventErrorLog.Log("SetupSyvetiaColumns", "AddInModule", "Updated Status Tracker Types from Syvetia");
@@ -1026,8 +1025,7 @@ namespace SeltaLin
 
             foreach (var item in supportingData.PlanTypes.Where(x => existingNames.All(s => string.Compare(s, x.Name.Trim(), StringComparison.OrdinalIgnoreCase) != 0)))
             {
-                var val = item.Name;
-                currentProject.Application.CustomFieldValueListAdd(_planTypeCustomFieldId, val.Trim());
+                currentProject.Application.CustomFieldValueListAdd(_planTypeCustomFieldId, item.Name.Trim());
             }
             
             _currentEventErrorLog.Log("SetupSyvetiaColumns", "AddInModule", "Updated Plan Types from Syvetia");
@@ -1062,8 +1060,7 @@ namespace SeltaLin
 
             foreach (var item in supportingData.DelayTypes.Where(x => existingNames.All(s => string.Compare(s, x.Name.Trim(), StringComparison.OrdinalIgnoreCase) != 0)))
             {
-                var val = item.Name;
-                currentProject.Application.CustomFieldValueListAdd(_delayCustomFieldId, val.Trim());
+                currentProject.Application.CustomFieldValueListAdd(_delayCustomFieldId, item.Name.Trim());
             }
 
             _currentEventErrorLog.Log("SetupSyvetiaColumns", "AddInModule", "Updated Delay Types from Syvetia");
