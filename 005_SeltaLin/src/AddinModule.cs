@@ -633,12 +633,10 @@ namespace SeltaLin
         /// </summary>
         public int GetNumberOfTasksToUpdate()
         {
-            var currentProject = MSProjectApp.ActiveProject;
-
-            int updateCounter = 0;
-
-            try
+            return MSProjectApp.DoStuff(currentProject =>
             {
+                int updateCounter = 0;
+
                 foreach (MSProject.Task task in currentProject.Tasks)
                 {
                     if (task == null)
@@ -652,14 +650,9 @@ namespace SeltaLin
 
                     updateCounter++;
                 }
-            }
-            finally
-            {
-                if (currentProject != null)
-                    if (Marshal.IsComObject(currentProject)) Marshal.ReleaseComObject(currentProject);
-            }
 
-            return updateCounter;
+                return updateCounter;
+            });
         }
 
         private void adxProjectEvents_ApplicationBeforeClose(object sender, object info)
@@ -1081,21 +1074,14 @@ namespace SeltaLin
             if (!pressed || _supportingData == null)
                 return;
 
-            var project = MSProjectApp.ActiveProject;
-
-            try
+            MSProjectApp.DoStuff(project =>
             {
                 if (project == null)
                     return;
 
                 var data = DocumentDataManager.GetActiveDocumentData();
                 CheckLastSyncDetails(_supportingData, data, project);
-            }
-            finally
-            {
-                if (project != null)
-                    if (Marshal.IsComObject(project)) Marshal.ReleaseComObject(project);
-            }
+            });
         }
 
         #region API
